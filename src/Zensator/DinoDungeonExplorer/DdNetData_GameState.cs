@@ -1,0 +1,6 @@
+namespace Zensator.DinoDungeonExplorer
+{
+    public class DdNetData_GameState
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Zensator.DinoDungeonExplorer
+{
+    public enum eQuizType
+    {
+        Normal
+    }
+}

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using DinoDungeonExample;
 using UnityEngine;
+using Zensator.DinoDungeonExplorer;
 
 /// <summary>
 /// Starts the example's scene and runs commands as a player types them; Output holds every line
@@ -41,6 +42,26 @@ public abstract class Play
     protected T Get<T>(string path) => Obj(path).GetComponent<T>();
 
     protected static string Page(int stage, int page = 1) => $"{StageRoot}/DungeonStage{stage}(Clone)/Page{page}";
+
+    protected static string Window(int k) => $"{MainGame}/QuizRoot/Window_Quiz{k}";
+
+    /// <summary>
+    /// The right view's number for the question on screen.
+    /// </summary>
+    protected static int RightAnswer
+    {
+        get
+        {
+            var quests = ExcelDataInfoManager.Instance;
+            return quests.FindQusetTableData(quests._grade, quests._random).Answer;
+        }
+    }
+
+    /// <summary>
+    /// Types value on window k's keypad, presses OK, then the result panel's handler.
+    /// </summary>
+    protected string Answer(int k, int value, string handler)
+        => Do($"{Window(k)} OnClick_Number {value}", $"{Window(k)} OnClick_OK {k}", $"{Window(k)} {handler}");
 
     protected string[] SelectStage(int stage)
         => new[] { Lobby + " OnClick_GameStart", $"{Lobby}/PopupStageSelect/Button_Stage{stage} OnClick_StageSelect {stage}" };

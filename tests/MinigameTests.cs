@@ -8,8 +8,6 @@ public class MinigameTests : Play
 {
     const string Minigames = MainGame + "/Minigames";
 
-    string Slots => string.Join(",", DdScene_MainGame.instance.Setting.Inventory._slots.Select(s => s.ItemID));
-
     [Fact]
     public void StartingClonesThePrefabUnderItsParentAndReportsToTheCallback()
     {

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using DinoDungeonExample;
 using UnityEngine;
 using Zensator.DinoDungeonExplorer;
@@ -62,6 +63,34 @@ public abstract class Play
     /// </summary>
     protected string Answer(int k, int value, string handler)
         => Do($"{Window(k)} OnClick_Number {value}", $"{Window(k)} OnClick_OK {k}", $"{Window(k)} {handler}");
+
+    protected static string Slots => string.Join(",", DdScene_MainGame.instance.Setting.Inventory._slots.Select(s => s.ItemID));
+
+    /// <summary>
+    /// Drags the inventory's item onto the object: the slot's select, then the object's handler.
+    /// </summary>
+    protected string Drop(string itemID, string target)
+    {
+        var slots = DdScene_MainGame.instance.Setting.Inventory._slots;
+        var slot = slots.First(s => s.ItemID == itemID);
+        return Do($"{MainGame}/Inventory/{slot.name} OnClick_Select", target);
+    }
+
+    protected string CloseReward() => Do(Reward + " OnClick_Close");
+
+    /// <summary>
+    /// Opens the offered craft, ticks the two items by their labels, checks and takes the result.
+    /// </summary>
+    protected string Craft(string first, string second)
+    {
+        var printed = Do(MainGame + "/CombinationUI/Button_Make OnClick_Combination");
+        foreach (var slot in DdScene_MainGame.instance.Setting.Inventory._slots.Select((s, i) => i))
+        {
+            var label = Get<UnityEngine.UI.Text>($"{MainGame}/Combination/ItemSlot{slot + 1}/Label").text;
+            if (label == first || label == second) printed += Do($"toggle {MainGame}/Combination/ItemSlot{slot + 1}");
+        }
+        return printed + Do(MainGame + "/Combination OnClick_CombinationCheck", MainGame + "/Success/Button_OK OnClick_MixSuccess");
+    }
 
     protected string[] SelectStage(int stage)
         => new[] { Lobby + " OnClick_GameStart", $"{Lobby}/PopupStageSelect/Button_Stage{stage} OnClick_StageSelect {stage}" };

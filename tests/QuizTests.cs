@@ -6,8 +6,6 @@ using Zensator.DinoDungeonExplorer;
 
 public class QuizTests : Play
 {
-    string Slots => string.Join(",", DdScene_MainGame.instance.Setting.Inventory._slots.Select(s => s.ItemID));
-
     [Fact]
     public void AQuestionIsDrawnForTheStageAndShownOverTheQuizRoot()
     {

@@ -57,7 +57,18 @@ namespace DinoDungeonExample
             line = line.Trim();
             if (line == "" || line.StartsWith("#")) return;
             Console.WriteLine("> " + line);
+            try
+            {
+                RunCommand(line);
+            }
+            catch (Exception e) when (e is FormatException || e is InvalidCastException || e is ArgumentException || e is OverflowException)
+            {
+                Console.WriteLine("Refused: can't read " + line);
+            }
+        }
 
+        void RunCommand(string line)
+        {
             string path, rest;
             if (line.StartsWith("\""))
             {
@@ -193,7 +204,7 @@ namespace DinoDungeonExample
             }
             var line = $"{path}: activeSelf={go.activeSelf} activeInHierarchy={go.activeInHierarchy}";
             var text = go.GetComponent<Text>();
-            if (text != null) line += $" text=\"{text.text.Replace("\n", "\\n")}\"";
+            if (text != null) line += $" text=\"{text.text?.Replace("\n", "\\n")}\"";
             var image = go.GetComponent<Image>();
             if (image != null) line += " sprite=" + (image.sprite == null ? "none" : image.sprite.name);
             var toggle = go.GetComponent<UnityEngine.UI.Toggle>();

@@ -61,7 +61,6 @@ namespace DinoDungeonExample
                 Obj(npc.transform, name).AddComponent<DdWindow_NPC2>().StageRoot = _stageRoot;
             var lamp = Item(page1, "Item09");
             lamp.Setting.NPC_texts = Enumerable.Range(0, 6).Select(i => Bubble(lamp.transform, "Lamp_Text (" + i + ")")).ToArray();
-            lamp.Setting.UnlockDestroy = false;
             Item(page1, "Item10");
             var box = Item(page1, "Item11");
             box.Setting.Smoke_Box = Obj(page1, "Smoke_Box", false);

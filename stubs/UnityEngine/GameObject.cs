@@ -80,7 +80,7 @@ namespace UnityEngine
         internal readonly List<Transform> children = new List<Transform>();
         Transform _parent;
 
-        public Transform parent { get => _parent; set => SetParent(value); }
+        public Transform parent => _parent;
         public int childCount => children.Count;
 
         public Transform GetChild(int index) => children[index];

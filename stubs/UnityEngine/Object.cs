@@ -6,7 +6,7 @@ namespace UnityEngine
 {
     public class Object
     {
-        [SerializeField] string _name;
+        string _name;
         internal bool destroyed;
 
         public virtual string name { get => _name; set => _name = value; }

@@ -161,7 +161,7 @@ namespace DinoDungeonExample
 
         static (Component component, MethodInfo method) FindMethod(GameObject go, string name, int argCount)
         {
-            foreach (var component in go.GetComponentsInChildren<Component>(true).Where(c => c.gameObject == go))
+            foreach (var component in go.GetComponents<Component>())
             {
                 var method = component.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
                     .FirstOrDefault(m => m.Name == name && m.GetParameters().Length >= argCount

@@ -6,8 +6,6 @@ using Zensator.DinoDungeonExplorer;
 
 public class MinigameTests : Play
 {
-    const string Minigames = MainGame + "/Minigames";
-
     [Fact]
     public void StartingClonesThePrefabUnderItsParentAndReportsToTheCallback()
     {

@@ -8,7 +8,6 @@ using Zensator.DinoDungeonExplorer;
 /// </summary>
 public class PageObjectTests : Play
 {
-    const string Minigames = MainGame + "/Minigames";
     static readonly string Room = Page(2, 3);
 
     void OpenRoom()

@@ -16,6 +16,7 @@ public abstract class Play
     public const string Overlay = "Root/Overlay";
     public const string StageRoot = MainGame + "/StageRoot";
     public const string Reward = MainGame + "/Window_RewardItem";
+    public const string Minigames = MainGame + "/Minigames";
 
     readonly StringWriter _output = new StringWriter();
     protected readonly Game Game;
@@ -84,10 +85,10 @@ public abstract class Play
     protected string Craft(string first, string second)
     {
         var printed = Do(MainGame + "/CombinationUI/Button_Make OnClick_Combination");
-        foreach (var slot in DdScene_MainGame.instance.Setting.Inventory._slots.Select((s, i) => i))
+        for (int slot = 1; slot <= Scene.SlotCount; slot++)
         {
-            var label = Get<UnityEngine.UI.Text>($"{MainGame}/Combination/ItemSlot{slot + 1}/Label").text;
-            if (label == first || label == second) printed += Do($"toggle {MainGame}/Combination/ItemSlot{slot + 1}");
+            var label = Get<UnityEngine.UI.Text>($"{MainGame}/Combination/ItemSlot{slot}/Label").text;
+            if (label == first || label == second) printed += Do($"toggle {MainGame}/Combination/ItemSlot{slot}");
         }
         return printed + Do(MainGame + "/Combination OnClick_CombinationCheck", MainGame + "/Success/Button_OK OnClick_MixSuccess");
     }

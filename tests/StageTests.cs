@@ -8,8 +8,6 @@ using Zensator.DinoDungeonExplorer;
 /// </summary>
 public class StageTests : Play
 {
-    const string Minigames = MainGame + "/Minigames";
-
     void AssertCleared(int stage, string clearButton)
     {
         Assert.True(Obj(clearButton).activeInHierarchy);

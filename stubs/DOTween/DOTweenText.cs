@@ -1,5 +1,6 @@
 // Stand-in for DOTween's text tween (DG.Tweening): DOText types the text over its duration, one
 // step a frame, run by a hidden [DOTween] object as the real package does.
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
@@ -50,12 +51,10 @@ namespace DG.Tweening
 
         static void Step(Tween tween)
         {
-            float done = tween.Duration <= 0f ? 1f : Mathf01(tween.Elapsed / tween.Duration);
+            float done = tween.Duration <= 0f ? 1f : Math.Clamp(tween.Elapsed / tween.Duration, 0f, 1f);
             if (tween.Target != null)
                 tween.Target.text = tween.EndValue.Substring(0, (int)(tween.EndValue.Length * done));
             if (done >= 1f || tween.Target == null) _tweens.Remove(tween);
         }
-
-        static float Mathf01(float value) => value < 0f ? 0f : value > 1f ? 1f : value;
     }
 }

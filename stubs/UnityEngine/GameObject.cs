@@ -57,7 +57,9 @@ namespace UnityEngine
             components.Add(component);
         }
 
-        public T GetComponent<T>() => components.Where(c => !c.destroyed).OfType<T>().FirstOrDefault();
+        public T GetComponent<T>() => GetComponents<T>().FirstOrDefault();
+
+        public T[] GetComponents<T>() => components.Where(c => !c.destroyed).OfType<T>().ToArray();
 
         public T GetComponentInChildren<T>(bool includeInactive = false) => Walk(includeInactive).OfType<T>().FirstOrDefault();
 

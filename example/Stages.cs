@@ -42,7 +42,7 @@ namespace DinoDungeonExample
             book.Setting.Hint = _hint;
             Item(page1, "Object_Shelf", "").Setting.Text_TI = "망치와 사다리가 있으면 높은 곳의 제작북을 꺼낼 수 있어요.";
             var npc = Npc(page1);
-            NpcManager(npc, "NM_Quiz");
+            NpcManager(npc, 1);
             var recipe = Item(page1, "Item08", shown: false);
             recipe.Setting.QuizID = "Quiz00_Reward";
             recipe.Setting.Popup_final_phase1 = Popup(stage, "Popup_final_phase1");
@@ -57,8 +57,9 @@ namespace DinoDungeonExample
 
             var npc = Npc(page1);
             npc.Setting.Popup_final_phase2 = Popup(stage, "Popup_final_phase2");
-            foreach (var name in new[] { "N2_Potion", "N2_Quiz2", "N2_Game1", "N2_Fin", "N2_Fin2" })
-                Obj(npc.transform, name).AddComponent<DdWindow_NPC2>().StageRoot = _stageRoot;
+            // Bubbles 6 to 9 answer Potion, Quiz2, Game1 and later Fin, and Fin2.
+            for (int k = 6; k <= 9; k++)
+                npc.Setting.NPC_texts[k].AddComponent<DdWindow_NPC2>().StageRoot = _stageRoot;
             var lamp = Item(page1, "Item09");
             lamp.Setting.NPC_texts = Enumerable.Range(0, 6).Select(i => Bubble(lamp.transform, "Lamp_Text (" + i + ")")).ToArray();
             Item(page1, "Item10");
@@ -152,8 +153,8 @@ namespace DinoDungeonExample
             var page1 = Page(Stage(parent, 3), 1);
             var npc = Npc(page1);
             npc.Setting.MinigameType = eMinigameType.Minigame5;
-            NpcManager(npc, "NM_Quiz");
-            NpcManager(npc, "NM_Final");
+            NpcManager(npc, 1);
+            NpcManager(npc, 5);
             Item(page1, "Item19");
             Item(page1, "Item20");
             Item(page1, "Item21");
@@ -167,8 +168,8 @@ namespace DinoDungeonExample
             npc.Setting.MinigameType = eMinigameType.Minigame4;
             npc.Setting.BowCheck = Obj(npc.transform, "BowCheck");
             npc.Setting.ArrowCheck = Obj(npc.transform, "ArrowCheck");
-            NpcManager(npc, "NM_Game");
-            NpcManager(npc, "NM_Final");
+            NpcManager(npc, 1);
+            NpcManager(npc, 3);
             Item(page1, "Item24", shown: false);
             var box = Item(page1, "Item25");
             box.Setting.Smoke_Box = Obj(page1, "Smoke_Box", false);
@@ -249,8 +250,11 @@ namespace DinoDungeonExample
             return npc;
         }
 
-        static void NpcManager(DdDungeonPageObject npc, string name)
-            => Obj(npc.transform, name).AddComponent<DdWindow_NPCManager>().StageRoot = _stageRoot;
+        /// <summary>
+        /// Puts the NPC window on speech bubble k, whose handlers are due while the story shows it.
+        /// </summary>
+        static void NpcManager(DdDungeonPageObject npc, int k)
+            => npc.Setting.NPC_texts[k].AddComponent<DdWindow_NPCManager>().StageRoot = _stageRoot;
 
         static GameObject Bubble(Transform parent, string name) => Animated(parent, name, false);
 

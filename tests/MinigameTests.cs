@@ -28,10 +28,10 @@ public class MinigameTests : Play
     public void MinigameFourStartsItsGameAtLevelZero()
     {
         Do(SelectStage(4));
-        Do(Page(4) + "/NPC/NM_Game Stage4_Game");
+        Do(Page(4) + "/NPC OnClick_NPC", Bubble(4, 1, "Stage4_Game"));
 
         Assert.Equal(0, Get<GameManager>(Minigames + "/Minigame4(Clone)").Level);
-        Assert.False(Obj(Page(4) + "/NPC/NM_Game").activeSelf);
+        Assert.False(Obj(Page(4) + "/NPC/NPC_Text (1)").activeSelf);
     }
 
     [Fact]
@@ -58,7 +58,7 @@ public class MinigameTests : Play
     public void ThePhaseFourCloseGrantsTheAxe()
     {
         Do(SelectStage(4));
-        Do(Page(4) + "/NPC/NM_Game Stage4_Game", Minigames + "/Minigame4(Clone) Win", Minigames + "/Minigame4(Clone) OnClick_Phase4_Close");
+        Do(Page(4) + "/NPC OnClick_NPC", Bubble(4, 1, "Stage4_Game"), Minigames + "/Minigame4(Clone) Win", Minigames + "/Minigame4(Clone) OnClick_Phase4_Close");
 
         Assert.Equal(eCombinationState2.Stage4_Axe, DdScene_MainGame.instance.State);
         Assert.Equal("Item24", Get<DdInventorySlot>(MainGame + "/Inventory/Slot1").ItemID);
@@ -97,7 +97,7 @@ public class MinigameTests : Play
     {
         Do(SelectStage(2));
         DdScene_MainGame.instance._state = eCombinationState2.Stage1_1_Food;
-        Do(Page(2) + "/NPC/N2_Game1 Game1", Minigames + "/Minigame2(Clone) OnClick_Close");
+        Do(Page(2) + "/NPC OnClick_NPC", Bubble(2, 8, "Game1"), Minigames + "/Minigame2(Clone) OnClick_Close");
         Assert.DoesNotContain("Item17", Slots);
         Assert.Contains("Refused", Do(Page(2) + "/Item17 temptemp"));
 

@@ -154,10 +154,11 @@ public class PageObjectTests : Play
     public void TheNpcAsksItsQuizShowsItsLastBubbleAndLocksWhileAnimating()
     {
         Do(SelectStage(1));
-        Do(Page(1) + "/NPC/NM_Quiz Anim_Start");
+        DdScene_MainGame.instance._state = eCombinationState2.Stage1_Book;
+        Do(Page(1) + "/NPC OnClick_NPC", Bubble(1, 1, "Anim_End"), Bubble(1, 1, "Anim_Start"));
         Assert.False(Get<Button>(Page(1) + "/NPC").interactable);
         Assert.Contains("Refused", Do(Page(1) + "/NPC NPC_Quiz"));
-        Do(Page(1) + "/NPC/NM_Quiz Anim_End", Page(1) + "/NPC NPC_Quiz");
+        Do(Bubble(1, 1, "Anim_End"), Page(1) + "/NPC NPC_Quiz");
         Assert.True(Obj(Window(0)).activeInHierarchy);
         Assert.False(Obj(Page(1) + "/NPC").activeSelf);
 

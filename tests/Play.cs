@@ -45,6 +45,11 @@ public abstract class Play
 
     protected static string Page(int stage, int page = 1) => $"{StageRoot}/DungeonStage{stage}(Clone)/Page{page}";
 
+    /// <summary>
+    /// A call on the stage NPC's speech bubble k, its path quoted for the space in its name.
+    /// </summary>
+    protected static string Bubble(int stage, int k, string method) => $"\"{Page(stage)}/NPC/NPC_Text ({k})\" {method}";
+
     protected static string Window(int k) => $"{MainGame}/QuizRoot/Window_Quiz{k}";
 
     /// <summary>

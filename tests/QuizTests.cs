@@ -10,7 +10,7 @@ public class QuizTests : Play
     public void AQuestionIsDrawnForTheStageAndShownOverTheQuizRoot()
     {
         Do(SelectStage(3));
-        Do(Page(3) + "/NPC/NM_Quiz Quiz_Stage3");
+        Do(Page(3) + "/NPC OnClick_NPC", Bubble(3, 1, "Quiz_Stage3"));
 
         var quests = ExcelDataInfoManager.Instance;
         var quest = quests.FindQusetTableData(4, quests._random);
@@ -44,7 +44,7 @@ public class QuizTests : Play
     public void TheKeypadTypesAtMostEightDigitsAndFallsBackToZero()
     {
         Do(SelectStage(3));
-        Do(Page(3) + "/NPC/NM_Quiz Quiz_Stage3");
+        Do(Page(3) + "/NPC OnClick_NPC", Bubble(3, 1, "Quiz_Stage3"));
         var number = Get<Text>(Window(2) + "/NumberText");
 
         Do($"{Window(2)} OnClick_Number 0");
@@ -61,7 +61,7 @@ public class QuizTests : Play
     public void OkShowsTheRightOrWrongPanel()
     {
         Do(SelectStage(3));
-        Do(Page(3) + "/NPC/NM_Quiz Quiz_Stage3");
+        Do(Page(3) + "/NPC OnClick_NPC", Bubble(3, 1, "Quiz_Stage3"));
 
         var wrong = Do($"{Window(2)} OnClick_OK 2");
         Assert.True(Obj(Window(2) + "/Result/Wrong").activeSelf);
@@ -80,7 +80,7 @@ public class QuizTests : Play
     public void AMissBringsTheKeypadBackAndTheWindowStaysOpen()
     {
         Do(SelectStage(3));
-        Do(Page(3) + "/NPC/NM_Quiz Quiz_Stage3");
+        Do(Page(3) + "/NPC OnClick_NPC", Bubble(3, 1, "Quiz_Stage3"));
         int wrong = RightAnswer % 4 + 1;
 
         Answer(2, wrong, "OnClick_Phase3_Shield");
@@ -97,7 +97,8 @@ public class QuizTests : Play
     public void FromTheThirdMissTheQuitButtonShowsAndAnyValuePasses()
     {
         Do(SelectStage(1));
-        Do(Page(1) + "/NPC/NM_Quiz NPC_Quiz");
+        DdScene_MainGame.instance._state = eCombinationState2.Stage1_Book;
+        Do(Page(1) + "/NPC OnClick_NPC", Bubble(1, 1, "NPC_Quiz"));
         int right = RightAnswer, wrong = right % 4 + 1;
 
         Answer(0, wrong, "OnClick_PotionRecipe");

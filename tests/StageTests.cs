@@ -44,7 +44,7 @@ public class StageTests : Play
         Assert.False(Obj(p + "/Item02/Hint_Book").activeSelf);
         CloseReward();
         Assert.Equal("츄르아에게 제작북을 전달해 볼까요?", Get<Text>(MainGame + "/TI/TI_text").text);
-        Do(p + "/NPC OnClick_NPC", p + "/NPC/NM_Quiz NPC_Quiz");
+        Do(p + "/NPC OnClick_NPC", Bubble(1, 1, "NPC_Quiz"));
         Assert.Equal("", Slots.Replace(",", ""));
         Answer(0, RightAnswer, "OnClick_PotionRecipe");
         Assert.Equal("NPC_Active", Get<Animator>(p + "/NPC/NPC_Text (2)").CurrentState);
@@ -59,6 +59,8 @@ public class StageTests : Play
     {
         var p = Page(2);
         Do(SelectStage(2));
+        Assert.Contains("Refused", Do(Bubble(2, 9, "Fin2")));
+        Assert.False(Obj($"{StageRoot}/DungeonStage2(Clone)/Popup_final_phase2").activeSelf);
         Do(p + "/NPC OnClick_NPC", p + "/Item09 OnClick_Phase1_1");
         Assert.Equal("등불이 너무 뜨거워 등불을 끌 수 없어요.", Get<Text>(MainGame + "/TI/TI_text").text);
         Do(p + "/Item10 OnClick_Phase1_1");
@@ -73,25 +75,25 @@ public class StageTests : Play
         CloseReward();
         Do(MainGame + " OpenDungeonPage 2", Page(2, 2) + "/Item08 OnClick_Phase1_1");
         Drop("Item13", p + "/NPC OnClick_NPC");
-        Do(p + "/NPC/N2_Potion Potion");
+        Do(Bubble(2, 6, "Potion"));
         CloseReward();
         Assert.Equal("NPC_Active4", Get<Animator>(p + "/NPC/NPC_Text (7)").CurrentState);
 
-        Do(p + "/NPC/N2_Quiz2 Quiz2");
+        Do(Bubble(2, 7, "Quiz2"));
         Answer(1, RightAnswer, "OnClick_Box");
         CloseReward();
         Drop("Item15", p + "/Item11 OnClick_Phase1_1");
         Assert.True(Obj(p + "/Smoke_Box").activeSelf);
         Do(p + "/Item16 OnClick_Phase1_1");
         CloseReward();
-        Do(p + "/NPC/N2_Game1 Game1", Minigames + "/Minigame2(Clone) Win", Minigames + "/Minigame2(Clone) OnClick_Close");
+        Do(Bubble(2, 8, "Game1"), Minigames + "/Minigame2(Clone) Win", Minigames + "/Minigame2(Clone) OnClick_Close");
         CloseReward();
-        Do(p + "/NPC/N2_Fin Fin");
+        Do(Bubble(2, 8, "Fin"));
         CloseReward();
         Assert.Equal("NPC_Active6", Get<Animator>(p + "/NPC/NPC_Text (9)").CurrentState);
         Assert.Equal("Item14,Item16,Item17,Item18,,,,", Slots);
 
-        Do(p + "/NPC/N2_Fin2 Fin2");
+        Do(Bubble(2, 9, "Fin2"));
         AssertCleared(2, $"{StageRoot}/DungeonStage2(Clone)/Popup_final_phase2/Button_Clear");
     }
 
@@ -100,7 +102,7 @@ public class StageTests : Play
     {
         var p = Page(3);
         Do(SelectStage(3));
-        Do(p + "/NPC OnClick_NPC", p + "/NPC/NM_Quiz Quiz_Stage3");
+        Do(p + "/NPC OnClick_NPC", Bubble(3, 1, "Quiz_Stage3"));
         Answer(2, RightAnswer, "OnClick_Phase3_Shield");
         Do(p + "/NPC OnClick_NPC", p + "/Item19 OnClick_Phase3");
         CloseReward();
@@ -115,7 +117,7 @@ public class StageTests : Play
         Assert.Equal(eCombinationState2.Stage3_final, DdScene_MainGame.instance.State);
         Drop("Item22", p + "/NPC OnClick_NPC");
         Answer(3, RightAnswer, "OnClick_Phase3_Dae");
-        Do(p + "/NPC/NM_Final Stage3_Final");
+        Do(Bubble(3, 5, "Stage3_Final"));
         CloseReward();
 
         Assert.Equal("Item23,,,,,,,", Slots);
@@ -127,7 +129,7 @@ public class StageTests : Play
     {
         var p = Page(4);
         Do(SelectStage(4));
-        Do(p + "/NPC OnClick_NPC", p + "/NPC/NM_Game Stage4_Game", Minigames + "/Minigame4(Clone) Win", Minigames + "/Minigame4(Clone) OnClick_Phase4_Close");
+        Do(p + "/NPC OnClick_NPC", Bubble(4, 1, "Stage4_Game"), Minigames + "/Minigame4(Clone) Win", Minigames + "/Minigame4(Clone) OnClick_Phase4_Close");
         CloseReward();
         Drop("Item24", p + "/Item25 OnClick_Phase4");
         Do(p + "/Item26 OnClick_Phase4");
@@ -142,7 +144,7 @@ public class StageTests : Play
         Drop("Item27", p + "/NPC OnClick_NPC");
         Drop("Item30", p + "/NPC OnClick_NPC");
         Assert.Equal("NPC_Active10", Get<Animator>(p + "/NPC/NPC_Text (3)").CurrentState);
-        Do(p + "/NPC/NM_Final Stage4_Final");
+        Do(Bubble(4, 3, "Stage4_Final"));
         CloseReward();
         Craft("지도조각1", "지도조각2");
 

@@ -21,6 +21,19 @@ public class LobbyTests : Play
     }
 
     [Fact]
+    public void TheDefaultStartSceneOpensTheMainGameOnTheStartStage()
+    {
+        DdRoot.Instance.GameSetting.StartScene = new DdRoot.NGameSetting().StartScene;
+        DdRoot.Instance.Start();
+        Do("wait 0.04");
+
+        Assert.True(Obj(MainGame).activeSelf);
+        Assert.False(Obj(Lobby).activeSelf);
+        Assert.Equal("DungeonStage1(Clone)", Obj(StageRoot).transform.GetChild(0).name);
+        Assert.DoesNotContain("Exception", Output);
+    }
+
+    [Fact]
     public void GameStartLogsInAndShowsTheStageSelection()
     {
         Do(Lobby + " OnClick_GameStart");
@@ -41,6 +54,14 @@ public class LobbyTests : Play
         Assert.True(Obj(Overlay + "/NPC1").activeSelf);
         Assert.Equal("Textbox_Active", Get<Animator>(Overlay + "/Textbox").CurrentState);
 
+        Do("wait 3");
+        Assert.Equal("포션을 만들 재료를 찾아줘!", Get<Text>(Overlay + "/Textbox/_Text").text);
+
+        // Another stage's request line does not replace the authored text.
+        Do(MainGame + "/UI/Button_Home OnClick_Home");
+        Do(SelectStage(3));
+        Do("wait 3", MainGame + "/UI/Button_Home OnClick_Home");
+        Do(SelectStage(1));
         Do("wait 3");
         Assert.Equal("포션을 만들 재료를 찾아줘!", Get<Text>(Overlay + "/Textbox/_Text").text);
     }

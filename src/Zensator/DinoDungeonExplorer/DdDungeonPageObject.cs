@@ -936,11 +936,11 @@ namespace Zensator.DinoDungeonExplorer
             {
                 DdScene_Lobby.instance.Image_Man.SetActive(true);
                 DdScene_Lobby.instance.Textbox.SetActive(true);
-                DdScene_Lobby.instance._Text.text = "포션을 획득했구나!";
+                DdScene_Lobby.instance._Text.text = "";
 
                 // DOText tweens the label to this string over 3 seconds, with rich-text tags
                 // allowed.
-                DdScene_Lobby.instance._Text.DOText(DdScene_Lobby.instance._Text.text, 3f, true, ScrambleMode.None, null);
+                DdScene_Lobby.instance._Text.DOText("포션을 획득했구나!", 3f, true, ScrambleMode.None, null);
                 DdScene_Lobby.instance.Textbox.GetComponent<Animator>().Play("Textbox_Active");
                 DdScene_Lobby.instance.NPC1.SetActive(true);
             }

@@ -29,7 +29,7 @@ namespace Zensator.DinoDungeonExplorer
             /// <summary>
             /// The scene opened by Start unless overridden in the inspector.
             /// </summary>
-            public string StartScene = "DhScene_MainGame";
+            public string StartScene = "DdScene_MainGame";
         }
 
         [System.Serializable]
@@ -87,6 +87,8 @@ namespace Zensator.DinoDungeonExplorer
         private void changeStartScene()
         {
             JSoundManager.Instance.PlayBGM(DdConstValue.Sound_MainBgm, true);
+            // The main game builds the stage that DdNetDataCenter.Stage names when it opens.
+            DdNetDataCenter.Stage = GameSetting.StartStage;
             Manager.SceneManager.ChangeScene(GameSetting.StartScene).WrapErrors();
         }
 

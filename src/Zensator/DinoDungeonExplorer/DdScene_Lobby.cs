@@ -42,6 +42,8 @@ namespace Zensator.DinoDungeonExplorer {
         public GameObject Button_Hint;
         public GameObject Popup_help;
 
+        private string _authoredText;
+
         // 브라우저 창( 유니팩 플러그인 ) 으로 분리되는 기능들
         #region browser_window_function
 
@@ -65,6 +67,7 @@ namespace Zensator.DinoDungeonExplorer {
 
         public void Awake() {
             instance = this;
+            _authoredText = _Text.text;
 
             // 진입후 BGM ======================================
             JSoundManager.Instance.PlayBGM( "Casual Game Music 16 - Halloween", true );
@@ -115,9 +118,9 @@ namespace Zensator.DinoDungeonExplorer {
                 Image_Man.SetActive( true );
                 Textbox.SetActive( true );
 
-                // Stage 1 types the text already authored on _Text. It is saved, cleared, then
-                // typed back over 3 seconds.
-                string examplString = _Text.text;
+                // Stage 1 types the text authored on _Text, kept at Awake because the other
+                // stages type over it. It is cleared, then typed back over 3 seconds.
+                string examplString = _authoredText;
                 _Text.text = "";
 
                 _Text.DOText( examplString, 3.0f );

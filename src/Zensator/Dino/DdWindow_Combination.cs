@@ -560,15 +560,15 @@ namespace Zensator.Dino
                 // Requires StageRoot to have a first child with a "Page1" child carrying
                 // DdDungeonPage. GetChild(0) throws when StageRoot has no children, and Find
                 // returns null when Page1 is missing.
-                DdDungeonPageObject[] ddPage = StageRoot.transform.GetChild(0).Find("Page1").GetComponent<DdDungeonPage>()._pageObjects;
+                DdDungeonPageObject[] pageObjects = StageRoot.transform.GetChild(0).Find("Page1").GetComponent<DdDungeonPage>()._pageObjects;
 
-                for (int i = 0; i < ddPage.Length; i++)
+                for (int i = 0; i < pageObjects.Length; i++)
                 {
                     // Only the first page object whose RewardItemID is "NPC" is triggered. If none
                     // exists, the ingredients are removed and nothing further happens.
-                    if (ddPage[i].GetComponent<DdDungeonPageObject>().Setting.RewardItemID == "NPC")
+                    if (pageObjects[i].GetComponent<DdDungeonPageObject>().Setting.RewardItemID == "NPC")
                     {
-                        ddPage[i].GetComponent<DdDungeonPageObject>().OnTouch_Quiz(5);
+                        pageObjects[i].GetComponent<DdDungeonPageObject>().OnTouch_Quiz(5);
                         break;
                     }
                 }
@@ -580,13 +580,13 @@ namespace Zensator.Dino
                 Success.SetActive(false);
                 MainGame.Setting.Inventory.RemoveItem("Item38");
                 MainGame.Setting.Inventory.RemoveItem("Item40");
-                DdDungeonPageObject[] ddPage = StageRoot.transform.GetChild(0).Find("Page1").GetComponent<DdDungeonPage>()._pageObjects;
+                DdDungeonPageObject[] pageObjects = StageRoot.transform.GetChild(0).Find("Page1").GetComponent<DdDungeonPage>()._pageObjects;
 
-                for (int i = 0; i < ddPage.Length; i++)
+                for (int i = 0; i < pageObjects.Length; i++)
                 {
-                    if (ddPage[i].GetComponent<DdDungeonPageObject>().Setting.RewardItemID == "NPC")
+                    if (pageObjects[i].GetComponent<DdDungeonPageObject>().Setting.RewardItemID == "NPC")
                     {
-                        ddPage[i].GetComponent<DdDungeonPageObject>().OnTouch_Quiz(7);
+                        pageObjects[i].GetComponent<DdDungeonPageObject>().OnTouch_Quiz(7);
                         break;
                     }
                 }

@@ -230,7 +230,7 @@ namespace Zensator.DinoDungeonExplorer
             Debug.Log("[OnTouch]" + name);
             JSoundManager.Instance.PlayEffectSync("Drop", 1f, 0);
             DdInventorySlot item = DdInventorySlot.Selected;
-            DdDungeonPageObject[] dungeonPages;
+            DdDungeonPageObject[] pageObjects;
             // This is an ordering comparison on the enum, so every state declared before
             // Stage1_Book is handled here and never reaches the branches below. Reordering
             // eCombinationState2 changes which branch runs.
@@ -265,7 +265,7 @@ namespace Zensator.DinoDungeonExplorer
                     {
                         DdScene_MainGame.instance.Setting.TI.SetActive(false);
                         
-                        dungeonPages = Setting.StageRoot.transform.GetChild(0).Find("Page1").GetComponent<DdDungeonPage>()._pageObjects;
+                        pageObjects = Setting.StageRoot.transform.GetChild(0).Find("Page1").GetComponent<DdDungeonPage>()._pageObjects;
                         UnlockItem();
 
                         Setting.Hint_Book.SetActive(false);
@@ -344,12 +344,12 @@ namespace Zensator.DinoDungeonExplorer
                         // Finds the target by RewardItemID under StageRoot's first child and its
                         // Page1. An object whose reward was already granted has an empty ID and is
                         // never found. Only the first match is shown.
-                        dungeonPages = Setting.StageRoot.transform.GetChild(0).Find("Page1").GetComponent<DdDungeonPage>()._pageObjects;
-                        for (int i = 0; i < dungeonPages.Length; i++)
+                        pageObjects = Setting.StageRoot.transform.GetChild(0).Find("Page1").GetComponent<DdDungeonPage>()._pageObjects;
+                        for (int i = 0; i < pageObjects.Length; i++)
                         {
-                            if (dungeonPages[i].GetComponent<DdDungeonPageObject>().Setting.RewardItemID == "Item12")
+                            if (pageObjects[i].GetComponent<DdDungeonPageObject>().Setting.RewardItemID == "Item12")
                             {
-                                dungeonPages[i].gameObject.SetActive(true);
+                                pageObjects[i].gameObject.SetActive(true);
                                 break;
                             }
                         }
@@ -375,12 +375,12 @@ namespace Zensator.DinoDungeonExplorer
                         DdScene_MainGame.instance.Setting.TI_text.text = "츄르아에게 전달할 책을 찾아볼까요?";
                         DdScene_MainGame.instance.Setting.TI.SetActive(true);
                         DdScene_MainGame.instance.Setting.TI.GetComponent<Animator>().Play("TI_Active");
-                        dungeonPages = Setting.StageRoot.transform.GetChild(0).Find("Page1").GetComponent<DdDungeonPage>()._pageObjects;
-                        for (int i = 0; i < dungeonPages.Length; i++)
+                        pageObjects = Setting.StageRoot.transform.GetChild(0).Find("Page1").GetComponent<DdDungeonPage>()._pageObjects;
+                        for (int i = 0; i < pageObjects.Length; i++)
                         {
-                            if (dungeonPages[i].GetComponent<DdDungeonPageObject>().Setting.RewardItemID == "Item13")
+                            if (pageObjects[i].GetComponent<DdDungeonPageObject>().Setting.RewardItemID == "Item13")
                             {
-                                dungeonPages[i].gameObject.SetActive(true);
+                                pageObjects[i].gameObject.SetActive(true);
                                 break;
                             }
                         }
@@ -413,13 +413,13 @@ namespace Zensator.DinoDungeonExplorer
                         item3.SetActive(false);
                     }
 
-                    dungeonPages = Setting.StageRoot.transform.GetChild(0).Find("Page1").GetComponent<DdDungeonPage>()._pageObjects;
-                    for (int i = 0; i < dungeonPages.Length; i++)
+                    pageObjects = Setting.StageRoot.transform.GetChild(0).Find("Page1").GetComponent<DdDungeonPage>()._pageObjects;
+                    for (int i = 0; i < pageObjects.Length; i++)
                     {
-                        if (dungeonPages[i].GetComponent<DdDungeonPageObject>().Setting.RewardItemID == "NPC")
+                        if (pageObjects[i].GetComponent<DdDungeonPageObject>().Setting.RewardItemID == "NPC")
                         {
                             // Re-enables the NPC button that the earlier NPC steps turned off.
-                            dungeonPages[i].GetComponent<Button>().interactable = true;
+                            pageObjects[i].GetComponent<Button>().interactable = true;
                             break;
                         }
                     }
@@ -453,12 +453,12 @@ namespace Zensator.DinoDungeonExplorer
                         MainGame.Setting.Inventory.RemoveItem("Item15");
                         Setting.Smoke_Box.SetActive(true);
 
-                        dungeonPages = Setting.StageRoot.transform.GetChild(0).Find("Page1").GetComponent<DdDungeonPage>()._pageObjects;
-                        for (int i = 0; i < dungeonPages.Length; i++)
+                        pageObjects = Setting.StageRoot.transform.GetChild(0).Find("Page1").GetComponent<DdDungeonPage>()._pageObjects;
+                        for (int i = 0; i < pageObjects.Length; i++)
                         {
-                            if (dungeonPages[i].GetComponent<DdDungeonPageObject>().Setting.RewardItemID == "Item16")
+                            if (pageObjects[i].GetComponent<DdDungeonPageObject>().Setting.RewardItemID == "Item16")
                             {
-                                dungeonPages[i].gameObject.SetActive(true);
+                                pageObjects[i].gameObject.SetActive(true);
                                 break;
                             }
                         }
@@ -530,7 +530,7 @@ namespace Zensator.DinoDungeonExplorer
             JSoundManager.Instance.PlayEffectSync("Drop", 1f, 0);
             DdInventorySlot item = DdInventorySlot.Selected;
 
-            DdDungeonPageObject[] dungeonPages;
+            DdDungeonPageObject[] pageObjects;
             if (DdScene_MainGame.instance._state == eCombinationState2.Stage4_Axe)
             {
                 if (Setting.RewardItemID != "Item25")
@@ -555,12 +555,12 @@ namespace Zensator.DinoDungeonExplorer
                         Setting.Smoke_Box.SetActive(true);
                         gameObject.SetActive(false);
 
-                        dungeonPages = Setting.StageRoot.transform.GetChild(0).Find("Page1").GetComponent<DdDungeonPage>()._pageObjects;
-                        for (int i = 0; i < dungeonPages.Length; i++)
+                        pageObjects = Setting.StageRoot.transform.GetChild(0).Find("Page1").GetComponent<DdDungeonPage>()._pageObjects;
+                        for (int i = 0; i < pageObjects.Length; i++)
                         {
-                            if (dungeonPages[i].GetComponent<DdDungeonPageObject>().Setting.RewardItemID == "Item26")
+                            if (pageObjects[i].GetComponent<DdDungeonPageObject>().Setting.RewardItemID == "Item26")
                             {
-                                dungeonPages[i].gameObject.SetActive(true);
+                                pageObjects[i].gameObject.SetActive(true);
                                 break;
                             }
                         }
@@ -591,7 +591,7 @@ namespace Zensator.DinoDungeonExplorer
             JSoundManager.Instance.PlayEffectSync("Drop", 1f, 0);
             DdInventorySlot item = DdInventorySlot.Selected;
 
-            DdDungeonPageObject[] dungeonPages;
+            DdDungeonPageObject[] pageObjects;
             if (DdScene_MainGame.instance._state == eCombinationState2.Stage5_Snow)
             {
                 if (Setting.RewardItemID == "Item33")
@@ -600,12 +600,12 @@ namespace Zensator.DinoDungeonExplorer
                     gameObject.SetActive(false);
                     Setting.Smoke_Snow.SetActive(true);
 
-                    dungeonPages = Setting.StageRoot.transform.GetChild(0).Find("Page1").GetComponent<DdDungeonPage>()._pageObjects;
-                    for (int i = 0; i < dungeonPages.Length; i++)
+                    pageObjects = Setting.StageRoot.transform.GetChild(0).Find("Page1").GetComponent<DdDungeonPage>()._pageObjects;
+                    for (int i = 0; i < pageObjects.Length; i++)
                     {
-                        if (dungeonPages[i].GetComponent<DdDungeonPageObject>().Setting.RewardItemID == "Item34")
+                        if (pageObjects[i].GetComponent<DdDungeonPageObject>().Setting.RewardItemID == "Item34")
                         {
-                            dungeonPages[i].gameObject.SetActive(true);
+                            pageObjects[i].gameObject.SetActive(true);
                             break;
                         }
                     }
@@ -767,21 +767,21 @@ namespace Zensator.DinoDungeonExplorer
             // the manager before the question lookup.
             int rand = ExcelDataInfoManager.Instance._random;
             ExcelDataInfoManager.Instance._grade = grade;
-            var index = ExcelDataInfoManager.Instance.FindQusetTableData(grade, rand);
+            var quest = ExcelDataInfoManager.Instance.FindQusetTableData(grade, rand);
 
             // Question cells hold a literal backslash followed by n. This replaces that
             // two-character sequence with a real line break, so a cell written as "A\nB" shows on
             // two lines.
-            DdScene_MainGame.instance.Setting.Window_Quiz[number].Title.text = index.QuestTitle.Replace("\\n", "\n");
-            DdScene_MainGame.instance.Setting.Window_Quiz[number].Body.text = index.QuestBody.Replace("\\n", "\n");
+            DdScene_MainGame.instance.Setting.Window_Quiz[number].Title.text = quest.QuestTitle.Replace("\\n", "\n");
+            DdScene_MainGame.instance.Setting.Window_Quiz[number].Body.text = quest.QuestBody.Replace("\\n", "\n");
 
             DdScene_MainGame.instance.Setting.Window_Quiz[number].Count = 0;
             DdScene_MainGame.instance.Setting.Window_Quiz[number].Button_Quit.SetActive(false);
 
-            DdScene_MainGame.instance.Setting.Window_Quiz[number].Views[0].text = $"① : " + index.View1;
-            DdScene_MainGame.instance.Setting.Window_Quiz[number].Views[1].text = $"② : " + index.View2;
-            DdScene_MainGame.instance.Setting.Window_Quiz[number].Views[2].text = $"③ : " + index.View3;
-            DdScene_MainGame.instance.Setting.Window_Quiz[number].Views[3].text = $"④ : " + index.View4;
+            DdScene_MainGame.instance.Setting.Window_Quiz[number].Views[0].text = "① : " + quest.View1;
+            DdScene_MainGame.instance.Setting.Window_Quiz[number].Views[1].text = "② : " + quest.View2;
+            DdScene_MainGame.instance.Setting.Window_Quiz[number].Views[2].text = "③ : " + quest.View3;
+            DdScene_MainGame.instance.Setting.Window_Quiz[number].Views[3].text = "④ : " + quest.View4;
 
             // Sets every choice back to black, whatever color an earlier attempt left it in.
             foreach (var Image in DdScene_MainGame.instance.Setting.Window_Quiz[number].Views)
@@ -947,7 +947,7 @@ namespace Zensator.DinoDungeonExplorer
         }
         public void GoPage2()
         {
-            var index = Setting.DungeonPage.GetComponent<DdDungeonPage>()._pageObjects;
+            var pageObjects = Setting.DungeonPage.GetComponent<DdDungeonPage>()._pageObjects;
             var item = DdInventorySlot.Selected;
             DdScene_MainGame.instance.Setting.TI.SetActive(false);
 
@@ -972,19 +972,19 @@ namespace Zensator.DinoDungeonExplorer
 
             // Sits outside the minigame callback, so the first Item19 object is shown and its
             // cursor animation started whether or not the minigame is won.
-            for (int i = 0; i < index.Length; i++)
+            for (int i = 0; i < pageObjects.Length; i++)
             {
-                if(index[i].GetComponent<DdDungeonPageObject>().Setting.RewardItemID == "Item19")
+                if(pageObjects[i].GetComponent<DdDungeonPageObject>().Setting.RewardItemID == "Item19")
                 {
-                    index[i].gameObject.SetActive(true);
-                    index[i].GetComponent<Animator>().Play("Cursor_Active");
+                    pageObjects[i].gameObject.SetActive(true);
+                    pageObjects[i].GetComponent<Animator>().Play("Cursor_Active");
                     break;
                 }   
             }
         }
         public void GoPage3()
         {
-            var index = Setting.DungeonPage.GetComponent<DdDungeonPage>()._pageObjects;
+            var pageObjects = Setting.DungeonPage.GetComponent<DdDungeonPage>()._pageObjects;
             var item = DdInventorySlot.Selected;
             DdScene_MainGame.instance.Setting.TI.SetActive(false);
 
@@ -1008,12 +1008,12 @@ namespace Zensator.DinoDungeonExplorer
             }
 
             // Unlike GoPage2, this loop has no break, so every Item34 object on the page is shown.
-            for (int i = 0; i < index.Length; i++)
+            for (int i = 0; i < pageObjects.Length; i++)
             {
-                if (index[i].GetComponent<DdDungeonPageObject>().Setting.RewardItemID == "Item34")
+                if (pageObjects[i].GetComponent<DdDungeonPageObject>().Setting.RewardItemID == "Item34")
                 {
-                    index[i].gameObject.SetActive(true);
-                    index[i].GetComponent<Animator>().Play("Cursor_Active");
+                    pageObjects[i].gameObject.SetActive(true);
+                    pageObjects[i].GetComponent<Animator>().Play("Cursor_Active");
                 }
             }
         }
@@ -1027,15 +1027,15 @@ namespace Zensator.DinoDungeonExplorer
         /// </summary>
         public void GoFinal()
         {
-            var index = Setting.DungeonPage.GetComponent<DdDungeonPage>()._pageObjects;
+            var pageObjects = Setting.DungeonPage.GetComponent<DdDungeonPage>()._pageObjects;
             gameObject.SetActive(false);
 
             if (gameObject.GetComponent<DdDungeonPageObject>().Setting.RewardItemID == "Item50")
             {
-                for (int i = 0; i < index.Length; i++)
+                for (int i = 0; i < pageObjects.Length; i++)
                 {
-                    if (index[i].GetComponent<DdDungeonPageObject>().Setting.RewardItemID == "Item51"
-                        && !index[i].gameObject.activeSelf)
+                    if (pageObjects[i].GetComponent<DdDungeonPageObject>().Setting.RewardItemID == "Item51"
+                        && !pageObjects[i].gameObject.activeSelf)
                     {
                         Debug.Log("End팝업");
                         Setting.Popup_final_phase1.SetActive(true);
@@ -1045,10 +1045,10 @@ namespace Zensator.DinoDungeonExplorer
             }
             else if (gameObject.GetComponent<DdDungeonPageObject>().Setting.RewardItemID == "Item51")
             {
-                for (int i = 0; i < index.Length; i++)
+                for (int i = 0; i < pageObjects.Length; i++)
                 {
-                    if (index[i].GetComponent<DdDungeonPageObject>().Setting.RewardItemID == "Item50"
-                        && !index[i].gameObject.activeSelf)
+                    if (pageObjects[i].GetComponent<DdDungeonPageObject>().Setting.RewardItemID == "Item50"
+                        && !pageObjects[i].gameObject.activeSelf)
                     {
                         Debug.Log("End팝업");
                         Setting.Popup_final_phase1.SetActive(true);
@@ -1082,18 +1082,18 @@ namespace Zensator.DinoDungeonExplorer
                 DdScene_MainGame.instance.Setting.TI.GetComponent<Animator>().Play("TI_Active");
                 Setting.Hint.GetComponent<Animator>().Play("Hint_Active");
 
-                var index = Setting.StageRoot.transform.GetChild(0).Find("Page2").GetComponent<DdDungeonPage>()._pageObjects;
-                for (int i = 0; i < index.Length; i++)
+                var pageObjects = Setting.StageRoot.transform.GetChild(0).Find("Page2").GetComponent<DdDungeonPage>()._pageObjects;
+                for (int i = 0; i < pageObjects.Length; i++)
                 {
-                    if (index[i].GetComponent<DdDungeonPageObject>().Setting.RewardItemID == "Item26" ||
-                        index[i].GetComponent<DdDungeonPageObject>().Setting.RewardItemID == "Item27")
+                    if (pageObjects[i].GetComponent<DdDungeonPageObject>().Setting.RewardItemID == "Item26" ||
+                        pageObjects[i].GetComponent<DdDungeonPageObject>().Setting.RewardItemID == "Item27")
                     {   
-                        index[i].gameObject.SetActive(false);
+                        pageObjects[i].gameObject.SetActive(false);
                     }
-                    else if (index[i].GetComponent<DdDungeonPageObject>().Setting.RewardItemID == "Item50" ||
-                        index[i].GetComponent<DdDungeonPageObject>().Setting.RewardItemID == "Item51")
+                    else if (pageObjects[i].GetComponent<DdDungeonPageObject>().Setting.RewardItemID == "Item50" ||
+                        pageObjects[i].GetComponent<DdDungeonPageObject>().Setting.RewardItemID == "Item51")
                     {
-                        index[i].gameObject.SetActive(true);
+                        pageObjects[i].gameObject.SetActive(true);
                     }
                 }
             }
@@ -1225,11 +1225,11 @@ namespace Zensator.DinoDungeonExplorer
                         });
                         // Runs right after the minigame starts, not when it ends. Every button on
                         // this page is disabled, and objects without a Button are skipped.
-                        var dungeonPages = Setting.DungeonPage.GetComponent<DdDungeonPage>()._pageObjects;
-                        for (int i = 0; i < dungeonPages.Length; i++)
+                        var pageObjects = Setting.DungeonPage.GetComponent<DdDungeonPage>()._pageObjects;
+                        for (int i = 0; i < pageObjects.Length; i++)
                         {
-                            if (dungeonPages[i].GetComponent<Button>())
-                                dungeonPages[i].GetComponent<Button>().interactable = false;
+                            if (pageObjects[i].GetComponent<Button>())
+                                pageObjects[i].GetComponent<Button>().interactable = false;
                         }
                     }
                 }
@@ -1295,13 +1295,13 @@ namespace Zensator.DinoDungeonExplorer
                 if (!gameObject.GetComponent<DdDungeonPageObject>().Setting.BowCheck.activeSelf &&
                     !gameObject.GetComponent<DdDungeonPageObject>().Setting.ArrowCheck.activeSelf)
                 {
-                    var dungeonPages = Setting.StageRoot.transform.GetChild(0).Find("Page1").GetComponent<DdDungeonPage>()._pageObjects;
-                    for (int i = 0; i < dungeonPages.Length; i++)
+                    var pageObjects = Setting.StageRoot.transform.GetChild(0).Find("Page1").GetComponent<DdDungeonPage>()._pageObjects;
+                    for (int i = 0; i < pageObjects.Length; i++)
                     {
-                        if (dungeonPages[i].GetComponent<DdDungeonPageObject>().Setting.RewardItemID == "NPC")
+                        if (pageObjects[i].GetComponent<DdDungeonPageObject>().Setting.RewardItemID == "NPC")
                         {
-                            dungeonPages[i].GetComponent<DdDungeonPageObject>().Setting.NPC_texts[3].SetActive(true);
-                            dungeonPages[i].GetComponent<DdDungeonPageObject>().Setting.NPC_texts[3].GetComponent<Animator>().Play("NPC_Active10");
+                            pageObjects[i].GetComponent<DdDungeonPageObject>().Setting.NPC_texts[3].SetActive(true);
+                            pageObjects[i].GetComponent<DdDungeonPageObject>().Setting.NPC_texts[3].GetComponent<Animator>().Play("NPC_Active10");
                         }
                     }
                 }
@@ -1326,13 +1326,13 @@ namespace Zensator.DinoDungeonExplorer
                         // The item is consumed and the state advanced only when an "NPC" object
                         // exists on Page1. If there is none, the drop does nothing. The return
                         // stops at the first match.
-                        var dungeonPages = Setting.StageRoot.transform.GetChild(0).Find("Page1").GetComponent<DdDungeonPage>()._pageObjects;
-                        for ( int i = 0; i < dungeonPages.Length; i++ )
+                        var pageObjects = Setting.StageRoot.transform.GetChild(0).Find("Page1").GetComponent<DdDungeonPage>()._pageObjects;
+                        for ( int i = 0; i < pageObjects.Length; i++ )
                         {
-                            if (dungeonPages[i].GetComponent<DdDungeonPageObject>().Setting.RewardItemID == "NPC")
+                            if (pageObjects[i].GetComponent<DdDungeonPageObject>().Setting.RewardItemID == "NPC")
                             {
-                                dungeonPages[i].GetComponent<DdDungeonPageObject>().Setting.NPC_texts[2].SetActive(true);
-                                dungeonPages[i].GetComponent<DdDungeonPageObject>().Setting.NPC_texts[2].GetComponent<Animator>().Play("NPC_Active");
+                                pageObjects[i].GetComponent<DdDungeonPageObject>().Setting.NPC_texts[2].SetActive(true);
+                                pageObjects[i].GetComponent<DdDungeonPageObject>().Setting.NPC_texts[2].GetComponent<Animator>().Play("NPC_Active");
                                 MainGame.Setting.Inventory.RemoveItem("Item34");
                                 DdScene_MainGame.instance._state = eCombinationState2.Stage5_GetItem;
                                 return;

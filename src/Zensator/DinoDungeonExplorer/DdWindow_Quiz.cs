@@ -398,12 +398,12 @@ namespace Zensator.DinoDungeonExplorer
 
                 // GetChild(0) takes the first child of StageRoot as the current stage. The page is
                 // then found by its name, so renaming "Page1" in the scene breaks this lookup.
-                DdDungeonPageObject[] _pages = StageRoot.transform.GetChild(0).Find("Page1").GetComponent<DdDungeonPage>()._pageObjects;
-                for (int ch = 0; ch < _pages.Length; ch++)
+                DdDungeonPageObject[] pageObjects = StageRoot.transform.GetChild(0).Find("Page1").GetComponent<DdDungeonPage>()._pageObjects;
+                for (int ch = 0; ch < pageObjects.Length; ch++)
                 {
-                    if (_pages[ch].GetComponent<DdDungeonPageObject>().Setting.QuizID == "Quiz01_Reward")
+                    if (pageObjects[ch].GetComponent<DdDungeonPageObject>().Setting.QuizID == "Quiz01_Reward")
                     {
-                        _pages[ch].gameObject.SetActive(true);
+                        pageObjects[ch].gameObject.SetActive(true);
                         // The loop returns on the first page with this QuizID, so later pages with
                         // the same id stay hidden.
                         return;
@@ -438,12 +438,12 @@ namespace Zensator.DinoDungeonExplorer
 
 
                 // Page2 of the first stage child holds the rewards for this and the stone quizzes.
-                DdDungeonPageObject[] _pages = StageRoot.transform.GetChild(0).Find("Page2").GetComponent<DdDungeonPage>()._pageObjects;
-                for (int ch = 0; ch < _pages.Length; ch++)
+                DdDungeonPageObject[] pageObjects = StageRoot.transform.GetChild(0).Find("Page2").GetComponent<DdDungeonPage>()._pageObjects;
+                for (int ch = 0; ch < pageObjects.Length; ch++)
                 {
-                    if (_pages[ch].GetComponent<DdDungeonPageObject>().Setting.QuizID == "Quiz02_Reward")
+                    if (pageObjects[ch].GetComponent<DdDungeonPageObject>().Setting.QuizID == "Quiz02_Reward")
                     {
-                        _pages[ch].gameObject.SetActive(true);
+                        pageObjects[ch].gameObject.SetActive(true);
                         return;
                     }
                 }
@@ -472,14 +472,14 @@ namespace Zensator.DinoDungeonExplorer
                 DdScene_MainGame.instance.Setting.QuizRoot.SetActive(false);
 
 
-                DdDungeonPageObject[] _pages = StageRoot.transform.GetChild(0).Find("Page2").GetComponent<DdDungeonPage>()._pageObjects;
-                for (int ch = 0; ch < _pages.Length; ch++)
+                DdDungeonPageObject[] pageObjects = StageRoot.transform.GetChild(0).Find("Page2").GetComponent<DdDungeonPage>()._pageObjects;
+                for (int ch = 0; ch < pageObjects.Length; ch++)
                 {
-                    if (_pages[ch].GetComponent<DdDungeonPageObject>().Setting.QuizID == "Quiz03_Reward")
+                    if (pageObjects[ch].GetComponent<DdDungeonPageObject>().Setting.QuizID == "Quiz03_Reward")
                     {
                         // The stone smoke effect is shown together with the reward page.
                         Smoke_stone.SetActive(true);
-                        _pages[ch].gameObject.SetActive(true);
+                        pageObjects[ch].gameObject.SetActive(true);
                         return;
                     }
                 }
@@ -533,13 +533,13 @@ namespace Zensator.DinoDungeonExplorer
                 DdScene_MainGame.instance.Setting.Window_Quiz[4].gameObject.SetActive(false);
                 DdScene_MainGame.instance.Setting.QuizRoot.SetActive(false);
 
-                DdDungeonPageObject[] _pages = StageRoot.transform.GetChild(0).Find("Page3").GetComponent<DdDungeonPage>()._pageObjects;
-                for (int ch = 0; ch < _pages.Length; ch++)
+                DdDungeonPageObject[] pageObjects = StageRoot.transform.GetChild(0).Find("Page3").GetComponent<DdDungeonPage>()._pageObjects;
+                for (int ch = 0; ch < pageObjects.Length; ch++)
                 {
-                    if (_pages[ch].GetComponent<DdDungeonPageObject>().Setting.QuizID == "Quiz05_Reward")
+                    if (pageObjects[ch].GetComponent<DdDungeonPageObject>().Setting.QuizID == "Quiz05_Reward")
                     {
                         Smoke_stone.SetActive(true);
-                        _pages[ch].gameObject.SetActive(true);
+                        pageObjects[ch].gameObject.SetActive(true);
                         return;
                     }                   
 
@@ -570,10 +570,10 @@ namespace Zensator.DinoDungeonExplorer
                 // When the page with Quiz06_Reward is found, this only removes the item from the
                 // inventory. The page itself is not activated. The middle and right stone handlers
                 // follow the same pattern with their own ids.
-                DdDungeonPageObject[] _pages = StageRoot.transform.GetChild(0).Find("Page2").GetComponent<DdDungeonPage>()._pageObjects;
-                for (int ch = 0; ch < _pages.Length; ch++)
+                DdDungeonPageObject[] pageObjects = StageRoot.transform.GetChild(0).Find("Page2").GetComponent<DdDungeonPage>()._pageObjects;
+                for (int ch = 0; ch < pageObjects.Length; ch++)
                 {
-                    if (_pages[ch].GetComponent<DdDungeonPageObject>().Setting.QuizID == "Quiz06_Reward")
+                    if (pageObjects[ch].GetComponent<DdDungeonPageObject>().Setting.QuizID == "Quiz06_Reward")
                     {
                         DdScene_MainGame.instance.Setting.Inventory.RemoveItem("Item41");
                         return;
@@ -602,10 +602,10 @@ namespace Zensator.DinoDungeonExplorer
                 DdScene_MainGame.instance.Setting.QuizRoot.SetActive(false);
 
 
-                DdDungeonPageObject[] _pages = StageRoot.transform.GetChild(0).Find("Page2").GetComponent<DdDungeonPage>()._pageObjects;
-                for (int ch = 0; ch < _pages.Length; ch++)
+                DdDungeonPageObject[] pageObjects = StageRoot.transform.GetChild(0).Find("Page2").GetComponent<DdDungeonPage>()._pageObjects;
+                for (int ch = 0; ch < pageObjects.Length; ch++)
                 {
-                    if (_pages[ch].GetComponent<DdDungeonPageObject>().Setting.QuizID == "Quiz07_Reward")
+                    if (pageObjects[ch].GetComponent<DdDungeonPageObject>().Setting.QuizID == "Quiz07_Reward")
                     {
                         DdScene_MainGame.instance.Setting.Inventory.RemoveItem("Item45");
                         return;
@@ -634,10 +634,10 @@ namespace Zensator.DinoDungeonExplorer
                 DdScene_MainGame.instance.Setting.QuizRoot.SetActive(false);
 
 
-                DdDungeonPageObject[] _pages = StageRoot.transform.GetChild(0).Find("Page2").GetComponent<DdDungeonPage>()._pageObjects;
-                for (int ch = 0; ch < _pages.Length; ch++)
+                DdDungeonPageObject[] pageObjects = StageRoot.transform.GetChild(0).Find("Page2").GetComponent<DdDungeonPage>()._pageObjects;
+                for (int ch = 0; ch < pageObjects.Length; ch++)
                 {
-                    if (_pages[ch].GetComponent<DdDungeonPageObject>().Setting.QuizID == "Quiz08_Reward")
+                    if (pageObjects[ch].GetComponent<DdDungeonPageObject>().Setting.QuizID == "Quiz08_Reward")
                     {
                         DdScene_MainGame.instance.Setting.Inventory.RemoveItem("Item47");
                         return;
@@ -668,14 +668,14 @@ namespace Zensator.DinoDungeonExplorer
 
                 // Stage 2 pages are found by the instance name "DungeonStage2(Clone)", the name
                 // Unity gives a prefab copy, not by child index.
-                DdDungeonPageObject[] _pages = StageRoot.transform.Find("DungeonStage2(Clone)").Find("Page1").GetComponent<DdDungeonPage>()._pageObjects;
-                for (int ch = 0; ch < _pages.Length; ch++)
+                DdDungeonPageObject[] pageObjects = StageRoot.transform.Find("DungeonStage2(Clone)").Find("Page1").GetComponent<DdDungeonPage>()._pageObjects;
+                for (int ch = 0; ch < pageObjects.Length; ch++)
                 {
-                    if (_pages[ch].GetComponent<DdDungeonPageObject>().Setting.QuizID == "Quiz09_Reward")
+                    if (pageObjects[ch].GetComponent<DdDungeonPageObject>().Setting.QuizID == "Quiz09_Reward")
                     {
                         DdScene_MainGame.instance.Setting.Inventory.RemoveItem("Item61");
                         Smoke_stone.SetActive(true);
-                        _pages[ch].gameObject.SetActive(true);
+                        pageObjects[ch].gameObject.SetActive(true);
                         // continue keeps scanning, so every page with Quiz09_Reward is shown and
                         // the item removal runs once per match.
                         continue;
@@ -709,14 +709,14 @@ namespace Zensator.DinoDungeonExplorer
                 DdScene_MainGame.instance.Setting.QuizRoot.SetActive(false);
 
 
-                DdDungeonPageObject[] _pages = StageRoot.transform.Find("DungeonStage2(Clone)").Find("Page1").GetComponent<DdDungeonPage>()._pageObjects;
-                for (int ch = 0; ch < _pages.Length; ch++)
+                DdDungeonPageObject[] pageObjects = StageRoot.transform.Find("DungeonStage2(Clone)").Find("Page1").GetComponent<DdDungeonPage>()._pageObjects;
+                for (int ch = 0; ch < pageObjects.Length; ch++)
                 {
-                    if (_pages[ch].GetComponent<DdDungeonPageObject>().Setting.QuizID == "Quiz10_Reward")
+                    if (pageObjects[ch].GetComponent<DdDungeonPageObject>().Setting.QuizID == "Quiz10_Reward")
                     {
 
                         Smoke_stone.SetActive(true);
-                        _pages[ch].gameObject.SetActive(true);
+                        pageObjects[ch].gameObject.SetActive(true);
                         // Unlike the Box handler, this stops at the first matching page.
                         break;
                     }
@@ -749,12 +749,12 @@ namespace Zensator.DinoDungeonExplorer
                 DdScene_MainGame.instance.Setting.Window_Quiz[0].gameObject.SetActive(false);
                 DdScene_MainGame.instance.Setting.QuizRoot.SetActive(false);
 
-                DdDungeonPageObject[] _pages = StageRoot.transform.GetChild(0).Find("Page1").GetComponent<DdDungeonPage>()._pageObjects;
-                for (int ch = 0; ch < _pages.Length; ch++)
+                DdDungeonPageObject[] pageObjects = StageRoot.transform.GetChild(0).Find("Page1").GetComponent<DdDungeonPage>()._pageObjects;
+                for (int ch = 0; ch < pageObjects.Length; ch++)
                 {
-                    if (_pages[ch].GetComponent<DdDungeonPageObject>().Setting.QuizID == "Quiz00_Reward")
+                    if (pageObjects[ch].GetComponent<DdDungeonPageObject>().Setting.QuizID == "Quiz00_Reward")
                     {
-                        _pages[ch].gameObject.SetActive(true);
+                        pageObjects[ch].gameObject.SetActive(true);
 
                         // The NPC and its text child are looked up by name under Page1. Both must
                         // exist, or the calls below throw after the quiz window is already hidden.
@@ -814,15 +814,15 @@ namespace Zensator.DinoDungeonExplorer
                 DdScene_MainGame.instance.Setting.Window_Quiz[1].gameObject.SetActive(false);
                 DdScene_MainGame.instance.Setting.QuizRoot.SetActive(false);
 
-                DdDungeonPageObject[] _pages = StageRoot.transform.GetChild(0).Find("Page1").GetComponent<DdDungeonPage>()._pageObjects;
-                for (int ch = 0; ch < _pages.Length; ch++)
+                DdDungeonPageObject[] pageObjects = StageRoot.transform.GetChild(0).Find("Page1").GetComponent<DdDungeonPage>()._pageObjects;
+                for (int ch = 0; ch < pageObjects.Length; ch++)
                 {
                     // This matches on RewardItemID, not QuizID. There is no return, so every page
                     // with "Item15" is shown and unlocked.
-                    if (_pages[ch].GetComponent<DdDungeonPageObject>().Setting.RewardItemID == "Item15")
+                    if (pageObjects[ch].GetComponent<DdDungeonPageObject>().Setting.RewardItemID == "Item15")
                     {
-                        _pages[ch].gameObject.SetActive(true);
-                        _pages[ch].GetComponent<DdDungeonPageObject>().UnlockItem();
+                        pageObjects[ch].gameObject.SetActive(true);
+                        pageObjects[ch].GetComponent<DdDungeonPageObject>().UnlockItem();
                     }
                 }
             }
@@ -854,14 +854,14 @@ namespace Zensator.DinoDungeonExplorer
                 DdScene_MainGame.instance.Setting.Window_Quiz[2].gameObject.SetActive(false);
                 DdScene_MainGame.instance.Setting.QuizRoot.SetActive(false);
 
-                DdDungeonPageObject[] _pages = StageRoot.transform.GetChild(0).Find("Page1").GetComponent<DdDungeonPage>()._pageObjects;
-                for (int ch = 0; ch < _pages.Length; ch++)
+                DdDungeonPageObject[] pageObjects = StageRoot.transform.GetChild(0).Find("Page1").GetComponent<DdDungeonPage>()._pageObjects;
+                for (int ch = 0; ch < pageObjects.Length; ch++)
                 {
-                    if (_pages[ch].GetComponent<DdDungeonPageObject>().Setting.RewardItemID == "NPC")
+                    if (pageObjects[ch].GetComponent<DdDungeonPageObject>().Setting.RewardItemID == "NPC")
                     {
                         // NPC_texts is indexed directly and must hold at least 3 entries. The
                         // pages are matched by RewardItemID "NPC".
-                        _pages[ch].GetComponent<DdDungeonPageObject>().Setting.NPC_texts[2].SetActive(true);
+                        pageObjects[ch].GetComponent<DdDungeonPageObject>().Setting.NPC_texts[2].SetActive(true);
                         DdScene_MainGame.instance._state = eCombinationState2.Stage3_Quiz;
                         return;
                     }
@@ -900,15 +900,15 @@ namespace Zensator.DinoDungeonExplorer
                 DdScene_MainGame.instance.Setting.QuizRoot.SetActive(false);
 
                 
-                DdDungeonPageObject[] _pages = StageRoot.transform.GetChild(0).Find("Page1").GetComponent<DdDungeonPage>()._pageObjects;
-                for (int ch = 0; ch < _pages.Length; ch++)
+                DdDungeonPageObject[] pageObjects = StageRoot.transform.GetChild(0).Find("Page1").GetComponent<DdDungeonPage>()._pageObjects;
+                for (int ch = 0; ch < pageObjects.Length; ch++)
                 {
-                    if (_pages[ch].GetComponent<DdDungeonPageObject>().Setting.RewardItemID == "NPC")
+                    if (pageObjects[ch].GetComponent<DdDungeonPageObject>().Setting.RewardItemID == "NPC")
                     {
                         // NPC_texts must hold at least 6 entries. The animator state is played
                         // right after activation so the text starts in that state.
-                        _pages[ch].GetComponent<DdDungeonPageObject>().Setting.NPC_texts[5].SetActive(true);
-                        _pages[ch].GetComponent<DdDungeonPageObject>().Setting.NPC_texts[5].GetComponent<Animator>().Play("NPC_Active8");
+                        pageObjects[ch].GetComponent<DdDungeonPageObject>().Setting.NPC_texts[5].SetActive(true);
+                        pageObjects[ch].GetComponent<DdDungeonPageObject>().Setting.NPC_texts[5].GetComponent<Animator>().Play("NPC_Active8");
                         return;
                     }
                 }
@@ -942,16 +942,16 @@ namespace Zensator.DinoDungeonExplorer
                 DdScene_MainGame.instance.Setting.Window_Quiz[4].gameObject.SetActive(false);
                 DdScene_MainGame.instance.Setting.QuizRoot.SetActive(false);
 
-                DdDungeonPageObject[] _pages = StageRoot.transform.GetChild(0).Find("Page1").GetComponent<DdDungeonPage>()._pageObjects;
-                for (int ch = 0; ch < _pages.Length; ch++)
+                DdDungeonPageObject[] pageObjects = StageRoot.transform.GetChild(0).Find("Page1").GetComponent<DdDungeonPage>()._pageObjects;
+                for (int ch = 0; ch < pageObjects.Length; ch++)
                 {
-                    if (_pages[ch].GetComponent<DdDungeonPageObject>().Setting.RewardItemID == "Item26")
+                    if (pageObjects[ch].GetComponent<DdDungeonPageObject>().Setting.RewardItemID == "Item26")
                     {
                         // This handler unlocks the item without activating the page object, unlike
                         // Phase5 and Phase6. The combination state changes before UnlockItem is
                         // called.
                         DdScene_MainGame.instance._state = eCombinationState2.Stage4_Map;
-                        _pages[ch].GetComponent<DdDungeonPageObject>().UnlockItem();
+                        pageObjects[ch].GetComponent<DdDungeonPageObject>().UnlockItem();
                         return;
                     }
                 }
@@ -984,16 +984,16 @@ namespace Zensator.DinoDungeonExplorer
                 DdScene_MainGame.instance.Setting.Window_Quiz[5].gameObject.SetActive(false);
                 DdScene_MainGame.instance.Setting.QuizRoot.SetActive(false);
 
-                DdDungeonPageObject[] _pages = StageRoot.transform.GetChild(0).Find("Page1").GetComponent<DdDungeonPage>()._pageObjects;
-                for (int ch = 0; ch < _pages.Length; ch++)
+                DdDungeonPageObject[] pageObjects = StageRoot.transform.GetChild(0).Find("Page1").GetComponent<DdDungeonPage>()._pageObjects;
+                for (int ch = 0; ch < pageObjects.Length; ch++)
                 {
-                    if (_pages[ch].GetComponent<DdDungeonPageObject>().Setting.RewardItemID == "Item37")
+                    if (pageObjects[ch].GetComponent<DdDungeonPageObject>().Setting.RewardItemID == "Item37")
                     {
                         // The same shape repeats through Phase6_fin: set the combination state,
                         // show the page, unlock its item, then stop at the first match.
                         DdScene_MainGame.instance._state = eCombinationState2.Stage5_Final;
-                        _pages[ch].gameObject.SetActive(true);
-                        _pages[ch].GetComponent<DdDungeonPageObject>().UnlockItem();
+                        pageObjects[ch].gameObject.SetActive(true);
+                        pageObjects[ch].GetComponent<DdDungeonPageObject>().UnlockItem();
                         return;
                     }
                 }
@@ -1027,14 +1027,14 @@ namespace Zensator.DinoDungeonExplorer
                 DdScene_MainGame.instance.Setting.Window_Quiz[6].gameObject.SetActive(false);
                 DdScene_MainGame.instance.Setting.QuizRoot.SetActive(false);
 
-                DdDungeonPageObject[] _pages = StageRoot.transform.GetChild(0).Find("Page1").GetComponent<DdDungeonPage>()._pageObjects;
-                for (int ch = 0; ch < _pages.Length; ch++)
+                DdDungeonPageObject[] pageObjects = StageRoot.transform.GetChild(0).Find("Page1").GetComponent<DdDungeonPage>()._pageObjects;
+                for (int ch = 0; ch < pageObjects.Length; ch++)
                 {
-                    if (_pages[ch].GetComponent<DdDungeonPageObject>().Setting.RewardItemID == "Item38")
+                    if (pageObjects[ch].GetComponent<DdDungeonPageObject>().Setting.RewardItemID == "Item38")
                     {
                         DdScene_MainGame.instance._state = eCombinationState2.Stage6_Sword;
-                        _pages[ch].gameObject.SetActive(true);
-                        _pages[ch].GetComponent<DdDungeonPageObject>().UnlockItem();
+                        pageObjects[ch].gameObject.SetActive(true);
+                        pageObjects[ch].GetComponent<DdDungeonPageObject>().UnlockItem();
                         return;
                     }
                 }
@@ -1066,14 +1066,14 @@ namespace Zensator.DinoDungeonExplorer
                 DdScene_MainGame.instance.Setting.Window_Quiz[7].gameObject.SetActive(false);
                 DdScene_MainGame.instance.Setting.QuizRoot.SetActive(false);
 
-                DdDungeonPageObject[] _pages = StageRoot.transform.GetChild(0).Find("Page1").GetComponent<DdDungeonPage>()._pageObjects;
-                for (int ch = 0; ch < _pages.Length; ch++)
+                DdDungeonPageObject[] pageObjects = StageRoot.transform.GetChild(0).Find("Page1").GetComponent<DdDungeonPage>()._pageObjects;
+                for (int ch = 0; ch < pageObjects.Length; ch++)
                 {
-                    if (_pages[ch].GetComponent<DdDungeonPageObject>().Setting.RewardItemID == "Item41")
+                    if (pageObjects[ch].GetComponent<DdDungeonPageObject>().Setting.RewardItemID == "Item41")
                     {
                         DdScene_MainGame.instance._state = eCombinationState2.Stage6_Fin;
-                        _pages[ch].gameObject.SetActive(true);
-                        _pages[ch].GetComponent<DdDungeonPageObject>().UnlockItem();
+                        pageObjects[ch].gameObject.SetActive(true);
+                        pageObjects[ch].GetComponent<DdDungeonPageObject>().UnlockItem();
                         return;
                     }
                 }

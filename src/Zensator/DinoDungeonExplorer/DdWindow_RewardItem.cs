@@ -73,13 +73,13 @@ namespace Zensator.DinoDungeonExplorer
 				// StageRoot's first child must hold a "Page2" with a DdDungeonPage, or this line
 				// throws. Its _pageObjects include inactive children, so the hidden reward object
 				// can be found and shown.
-				DdDungeonPageObject[] pageObjcects = StageRoot.transform.GetChild(0).Find("Page2").GetComponent<DdDungeonPage>()._pageObjects;
+				DdDungeonPageObject[] pageObjects = StageRoot.transform.GetChild(0).Find("Page2").GetComponent<DdDungeonPage>()._pageObjects;
 
-				for (int i = 0; i < pageObjcects.Length; i++)
+				for (int i = 0; i < pageObjects.Length; i++)
 				{
-					if (pageObjcects[i].GetComponent<DdDungeonPageObject>().Setting.QuizID == "Quiz00_Reward")
+					if (pageObjects[i].GetComponent<DdDungeonPageObject>().Setting.QuizID == "Quiz00_Reward")
 					{
-						pageObjcects[i].gameObject.SetActive(true);
+						pageObjects[i].gameObject.SetActive(true);
 						break;
 					}
 				}
@@ -88,21 +88,21 @@ namespace Zensator.DinoDungeonExplorer
 			{
 				// Only the first object tagged "NPC" is used, and its NPC_texts must have at least
 				// 8 entries for index 7.
-				DdDungeonPageObject[] pageObjcects = StageRoot.transform.GetChild (0).Find ("Page1").GetComponent<DdDungeonPage> ()._pageObjects;
-				for (int i = 0; i < pageObjcects.Length; i++) {
-					if (pageObjcects [i].GetComponent<DdDungeonPageObject> ().Setting.RewardItemID == "NPC") {
-						pageObjcects [i].GetComponent<DdDungeonPageObject> ().Setting.NPC_texts [7].SetActive (true);
-						pageObjcects [i].GetComponent<DdDungeonPageObject> ().Setting.NPC_texts [7].GetComponent<Animator> ().Play ("NPC_Active4");
+				DdDungeonPageObject[] pageObjects = StageRoot.transform.GetChild (0).Find ("Page1").GetComponent<DdDungeonPage> ()._pageObjects;
+				for (int i = 0; i < pageObjects.Length; i++) {
+					if (pageObjects [i].GetComponent<DdDungeonPageObject> ().Setting.RewardItemID == "NPC") {
+						pageObjects [i].GetComponent<DdDungeonPageObject> ().Setting.NPC_texts [7].SetActive (true);
+						pageObjects [i].GetComponent<DdDungeonPageObject> ().Setting.NPC_texts [7].GetComponent<Animator> ().Play ("NPC_Active4");
 						break;
 					}
 				}
 			}
 			if(DdScene_MainGame.instance._state == eCombinationState2.Stage1_1_Food)
 			{
-				DdDungeonPageObject[] pageObjcects = StageRoot.transform.GetChild (0).Find ("Page1").GetComponent<DdDungeonPage> ()._pageObjects;
-				for (int i = 0; i < pageObjcects.Length; i++) {
-					if (pageObjcects [i].GetComponent<DdDungeonPageObject> ().Setting.RewardItemID == "NPC") {
-						pageObjcects [i].GetComponent<DdDungeonPageObject> ().OnClick_NPC ();
+				DdDungeonPageObject[] pageObjects = StageRoot.transform.GetChild (0).Find ("Page1").GetComponent<DdDungeonPage> ()._pageObjects;
+				for (int i = 0; i < pageObjects.Length; i++) {
+					if (pageObjects [i].GetComponent<DdDungeonPageObject> ().Setting.RewardItemID == "NPC") {
+						pageObjects [i].GetComponent<DdDungeonPageObject> ().OnClick_NPC ();
 						break;
 					}
 				}
@@ -110,10 +110,10 @@ namespace Zensator.DinoDungeonExplorer
 
 			if(DdScene_MainGame.instance._state == eCombinationState2.Stage2_Fin)
 			{
-				DdDungeonPageObject[] pageObjcects = StageRoot.transform.GetChild (0).Find ("Page1").GetComponent<DdDungeonPage> ()._pageObjects;
-				for (int i = 0; i < pageObjcects.Length; i++) {
-					if (pageObjcects [i].GetComponent<DdDungeonPageObject> ().Setting.RewardItemID == "NPC") {
-						pageObjcects [i].GetComponent<DdDungeonPageObject> ().OnClick_NPC ();
+				DdDungeonPageObject[] pageObjects = StageRoot.transform.GetChild (0).Find ("Page1").GetComponent<DdDungeonPage> ()._pageObjects;
+				for (int i = 0; i < pageObjects.Length; i++) {
+					if (pageObjects [i].GetComponent<DdDungeonPageObject> ().Setting.RewardItemID == "NPC") {
+						pageObjects [i].GetComponent<DdDungeonPageObject> ().OnClick_NPC ();
 						break;
 					}
 				}
@@ -131,12 +131,12 @@ namespace Zensator.DinoDungeonExplorer
 			}
 			if(DdScene_MainGame.instance._state == eCombinationState2.Stage4_Map)
 			{
-				DdDungeonPageObject[] pageObjcects = StageRoot.transform.GetChild (0).Find ("Page1").GetComponent<DdDungeonPage> ()._pageObjects;
-				for (int i = 0; i < pageObjcects.Length; i++) {
-					if (pageObjcects [i].GetComponent<DdDungeonPageObject> ().Setting.RewardItemID == "NPC") {
+				DdDungeonPageObject[] pageObjects = StageRoot.transform.GetChild (0).Find ("Page1").GetComponent<DdDungeonPage> ()._pageObjects;
+				for (int i = 0; i < pageObjects.Length; i++) {
+					if (pageObjects [i].GetComponent<DdDungeonPageObject> ().Setting.RewardItemID == "NPC") {
 						// Needs at least 3 NPC_texts entries.
-						pageObjcects [i].GetComponent<DdDungeonPageObject> ().Setting.NPC_texts [2].SetActive (true);
-						pageObjcects [i].GetComponent<DdDungeonPageObject> ().Setting.NPC_texts [2].GetComponent<Animator> ().Play ("NPC_Active");
+						pageObjects [i].GetComponent<DdDungeonPageObject> ().Setting.NPC_texts [2].SetActive (true);
+						pageObjects [i].GetComponent<DdDungeonPageObject> ().Setting.NPC_texts [2].GetComponent<Animator> ().Play ("NPC_Active");
 						break;
 					}
 				}
@@ -150,10 +150,10 @@ namespace Zensator.DinoDungeonExplorer
 			}
 			if(DdScene_MainGame.instance._state == eCombinationState2.Stage5_Final)
 			{
-				DdDungeonPageObject[] pageObjcects = StageRoot.transform.GetChild (0).Find ("Page1").GetComponent<DdDungeonPage> ()._pageObjects;
-				for (int i = 0; i < pageObjcects.Length; i++) {
-					if (pageObjcects [i].GetComponent<DdDungeonPageObject> ().Setting.RewardItemID == "NPC") {
-						pageObjcects [i].GetComponent<DdDungeonPageObject> ().Setting.Popup_final_phase5.SetActive (true);
+				DdDungeonPageObject[] pageObjects = StageRoot.transform.GetChild (0).Find ("Page1").GetComponent<DdDungeonPage> ()._pageObjects;
+				for (int i = 0; i < pageObjects.Length; i++) {
+					if (pageObjects [i].GetComponent<DdDungeonPageObject> ().Setting.RewardItemID == "NPC") {
+						pageObjects [i].GetComponent<DdDungeonPageObject> ().Setting.Popup_final_phase5.SetActive (true);
 						break;
 					}
 				}

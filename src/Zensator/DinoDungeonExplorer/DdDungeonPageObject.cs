@@ -365,9 +365,9 @@ namespace Zensator.DinoDungeonExplorer
                         MainGame.OpenDungeonPage(Setting.OpenPageID);
                         Setting.NPC[0].SetActive(false);
                         Setting.NPC[1].SetActive(false);
-                        foreach (var item2 in Setting.NPC_texts)
+                        foreach (var npcText in Setting.NPC_texts)
                         {
-                            item2.SetActive(false);
+                            npcText.SetActive(false);
                         }
                         DdScene_MainGame.instance._state = eCombinationState2.Stage1_Back;
 
@@ -408,9 +408,9 @@ namespace Zensator.DinoDungeonExplorer
                     MainGame.OpenDungeonPage(Setting.OpenPageID);
                     Setting.NPC[0].SetActive(false);
                     Setting.NPC[1].SetActive(true);
-                    foreach (var item3 in Setting.NPC_texts)
+                    foreach (var npcText in Setting.NPC_texts)
                     {
-                        item3.SetActive(false);
+                        npcText.SetActive(false);
                     }
 
                     pageObjects = Setting.StageRoot.transform.GetChild(0).Find("Page1").GetComponent<DdDungeonPage>()._pageObjects;
@@ -784,9 +784,9 @@ namespace Zensator.DinoDungeonExplorer
             DdScene_MainGame.instance.Setting.Window_Quiz[number].Views[3].text = "④ : " + quest.View4;
 
             // Sets every choice back to black, whatever color an earlier attempt left it in.
-            foreach (var Image in DdScene_MainGame.instance.Setting.Window_Quiz[number].Views)
+            foreach (var view in DdScene_MainGame.instance.Setting.Window_Quiz[number].Views)
             {
-                Image.color = Color.black;
+                view.color = Color.black;
             }
 
             // Number 0 also hides this object. Numbers 1 to 7 behave alike. Any other number fills
@@ -1122,9 +1122,9 @@ namespace Zensator.DinoDungeonExplorer
             }
             else if (DdScene_MainGame.instance._state == eCombinationState2.Stage1_Book)
             {
-                foreach (var item1 in Setting.NPC_texts)
+                foreach (var npcText in Setting.NPC_texts)
                 {
-                    item1.SetActive(false);
+                    npcText.SetActive(false);
                 }
                 Setting.NPC_texts[1].SetActive(true);
                 Setting.NPC_texts[1].GetComponent<Animator>().Play("NPC_Active2");
@@ -1136,9 +1136,9 @@ namespace Zensator.DinoDungeonExplorer
                 // Disabled before the state advances, so this step cannot be repeated from the
                 // NPC.
                 GetComponent<Button>().interactable = false;
-                foreach (var item2 in Setting.NPC_texts)
+                foreach (var npcText in Setting.NPC_texts)
                 {
-                    item2.SetActive(false);
+                    npcText.SetActive(false);
                 }
                 Setting.NPC_texts[4].SetActive(true);
                 Setting.NPC_texts[4].GetComponent<Animator>().Play("NPC_Active");
@@ -1146,9 +1146,9 @@ namespace Zensator.DinoDungeonExplorer
             }
             else if (DdScene_MainGame.instance._state == eCombinationState2.Stage1_1_Back)
             {
-                foreach (var item3 in Setting.NPC_texts)
+                foreach (var npcText in Setting.NPC_texts)
                 {
-                    item3.SetActive(false);
+                    npcText.SetActive(false);
                 }
 
                 MainGame.Setting.Inventory.RemoveItem("Item13");
@@ -1158,9 +1158,9 @@ namespace Zensator.DinoDungeonExplorer
 
             else if (DdScene_MainGame.instance._state == eCombinationState2.Stage1_1_Food)
             {
-                foreach (var item3 in Setting.NPC_texts)
+                foreach (var npcText in Setting.NPC_texts)
                 {
-                    item3.SetActive(false);
+                    npcText.SetActive(false);
                 }
 
                 Setting.NPC_texts[8].SetActive(true);
@@ -1393,9 +1393,9 @@ namespace Zensator.DinoDungeonExplorer
         /// </summary>
         public void Game1Fin()
         {
-            foreach (var item in Setting.NPC_texts)
+            foreach (var npcText in Setting.NPC_texts)
             {
-                item.SetActive(false);
+                npcText.SetActive(false);
             }
             Setting.NPC_texts[9].SetActive(true);
             Setting.NPC_texts[9].GetComponent<Animator>().Play("NPC_Active6");

@@ -52,13 +52,12 @@ namespace Zensator.DinoDungeonExplorer
         private Action<bool> _onEventResult;
 
         /// <summary>
-        /// The parameter named quizID is the whole net data object, not an id string. The callback
-        /// is kept only for OnClick_Answer.
+        /// The callback is kept only for OnClick_Answer.
         /// </summary>
-        public void StartQuiz(DdNetData_Quiz quizID, Action<bool> fun_res)
+        public void StartQuiz(DdNetData_Quiz quizData, Action<bool> fun_res)
         {
             _onEventResult = fun_res;
-            _netdata = quizID;
+            _netdata = quizData;
 
 
             var quizInfoModel = DdRoot.Instance.ResourceSetting.QuizPrefabs;
@@ -759,13 +758,13 @@ namespace Zensator.DinoDungeonExplorer
                         // The NPC and its text child are looked up by name under Page1. Both must
                         // exist, or the calls below throw after the quiz window is already hidden.
                         Transform NPC = StageRoot.transform.GetChild(0).Find("Page1").Find("NPC");
-                        GameObject NPCTextAnim = StageRoot.transform.GetChild(0).Find("Page1").Find("NPC").Find("NPC_Text (2)").gameObject;
+                        GameObject NPCText = StageRoot.transform.GetChild(0).Find("Page1").Find("NPC").Find("NPC_Text (2)").gameObject;
 
 
 
                         NPC.gameObject.SetActive(true);
-                        NPCTextAnim.SetActive(true);
-                        NPCTextAnim.GetComponent<Animator>().Play("NPC_Active");
+                        NPCText.SetActive(true);
+                        NPCText.GetComponent<Animator>().Play("NPC_Active");
 
 
                         // This advances the combination state once the reward and NPC text are

@@ -11,7 +11,7 @@ public class LobbyTests : Play
     [Fact]
     public void StartLoadsTheWorkbookHidesTheTemplatesAndOpensTheLobby()
     {
-        Assert.NotNull(ExcelDataInfoManager.Instance.FindQusetTableData(6, 67));
+        Assert.NotNull(ExcelDataInfoManager.Instance.FindQuestTableData(6, 67));
         Assert.False(Obj("Root/Templates/DungeonStages/DungeonStage1").activeSelf);
         Assert.False(Obj("Root/Templates/Quizzes/Normal").activeSelf);
         Assert.False(Obj(MainGame + "/Minigames/Minigame5").activeSelf);

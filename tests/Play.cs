@@ -60,7 +60,7 @@ public abstract class Play
         get
         {
             var quests = ExcelDataInfoManager.Instance;
-            return quests.FindQusetTableData(quests._grade, quests._random).Answer;
+            return quests.FindQuestTableData(quests._grade, quests._random).Answer;
         }
     }
 

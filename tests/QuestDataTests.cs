@@ -16,11 +16,11 @@ public class QuestDataTests
         {
             for (int key = 0; key < 68; key++)
             {
-                var quest = ExcelDataInfoManager.Instance.FindQusetTableData(grade, key);
+                var quest = ExcelDataInfoManager.Instance.FindQuestTableData(grade, key);
                 Assert.NotNull(quest);
                 Assert.InRange(quest.Answer, 1, 4);
             }
         }
-        Assert.Null(ExcelDataInfoManager.Instance.FindQusetTableData(3, 68));
+        Assert.Null(ExcelDataInfoManager.Instance.FindQuestTableData(3, 68));
     }
 }

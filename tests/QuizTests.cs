@@ -13,7 +13,7 @@ public class QuizTests : Play
         Do(Page(3) + "/NPC OnClick_NPC", Bubble(3, 1, "Quiz_Stage3"));
 
         var quests = ExcelDataInfoManager.Instance;
-        var quest = quests.FindQusetTableData(4, quests._random);
+        var quest = quests.FindQuestTableData(4, quests._random);
         Assert.Equal(4, quests._grade);
         Assert.True(Obj(Window(2)).activeInHierarchy);
         Assert.Equal(quest.QuestTitle, Get<Text>(Window(2) + "/Quiz/Title").text);

@@ -767,7 +767,7 @@ namespace Zensator.DinoDungeonExplorer
             // the manager before the question lookup.
             int rand = ExcelDataInfoManager.Instance._random;
             ExcelDataInfoManager.Instance._grade = grade;
-            var quest = ExcelDataInfoManager.Instance.FindQusetTableData(grade, rand);
+            var quest = ExcelDataInfoManager.Instance.FindQuestTableData(grade, rand);
 
             // Question cells hold a literal backslash followed by n. This replaces that
             // two-character sequence with a real line break, so a cell written as "A\nB" shows on

@@ -128,7 +128,7 @@ namespace Zensator.DinoDungeonExplorer
             // The expected answer comes from the quest table row picked by the manager's current
             // _grade and _random. Every table-based check in this class reads the same row, so
             // those two values must not change between showing the question and pressing OK.
-            DdDataInfo_Quest randomTableResourceInfo = ExcelDataInfoManager.Instance.FindQusetTableData(ExcelDataInfoManager.Instance._grade, ExcelDataInfoManager.Instance._random);
+            DdDataInfo_Quest randomTableResourceInfo = ExcelDataInfoManager.Instance.FindQuestTableData(ExcelDataInfoManager.Instance._grade, ExcelDataInfoManager.Instance._random);
 
             // number is set on the button. Cases 0 to 7 behave the same, and any other value
             // leaves all panels as they are.
@@ -385,7 +385,7 @@ namespace Zensator.DinoDungeonExplorer
         {
             // This reads the same table row as OnClick_OK. The typed value is still in NumberText
             // because it is only reset on a miss.
-            DdDataInfo_Quest randomTableResourceInfo = ExcelDataInfoManager.Instance.FindQusetTableData(ExcelDataInfoManager.Instance._grade, ExcelDataInfoManager.Instance._random);
+            DdDataInfo_Quest randomTableResourceInfo = ExcelDataInfoManager.Instance.FindQuestTableData(ExcelDataInfoManager.Instance._grade, ExcelDataInfoManager.Instance._random);
             int i = int.Parse(NumberText.text);
             if (i == randomTableResourceInfo.Answer)
             {
@@ -740,7 +740,7 @@ namespace Zensator.DinoDungeonExplorer
         public void OnClick_PotionRecipe()
         {
             int i = int.Parse(NumberText.text);
-            DdDataInfo_Quest randomTableResourceInfo = ExcelDataInfoManager.Instance.FindQusetTableData(ExcelDataInfoManager.Instance._grade, ExcelDataInfoManager.Instance._random);
+            DdDataInfo_Quest randomTableResourceInfo = ExcelDataInfoManager.Instance.FindQuestTableData(ExcelDataInfoManager.Instance._grade, ExcelDataInfoManager.Instance._random);
             // An active Button_Quit is the give-up state. Once it is shown, any typed value
             // passes, so the player can always leave the quiz and still get the reward.
             if (i == randomTableResourceInfo.Answer || Button_Quit.activeSelf)
@@ -806,7 +806,7 @@ namespace Zensator.DinoDungeonExplorer
         {
 
             int i = int.Parse(NumberText.text);
-            DdDataInfo_Quest randomTableResourceInfo = ExcelDataInfoManager.Instance.FindQusetTableData(ExcelDataInfoManager.Instance._grade, ExcelDataInfoManager.Instance._random);
+            DdDataInfo_Quest randomTableResourceInfo = ExcelDataInfoManager.Instance.FindQuestTableData(ExcelDataInfoManager.Instance._grade, ExcelDataInfoManager.Instance._random);
             if (i == randomTableResourceInfo.Answer || Button_Quit.activeSelf)
             {
 
@@ -846,7 +846,7 @@ namespace Zensator.DinoDungeonExplorer
         public void OnClick_Phase3_Shield()
         {
             int i = int.Parse(NumberText.text);
-            DdDataInfo_Quest randomTableResourceInfo = ExcelDataInfoManager.Instance.FindQusetTableData(ExcelDataInfoManager.Instance._grade, ExcelDataInfoManager.Instance._random);
+            DdDataInfo_Quest randomTableResourceInfo = ExcelDataInfoManager.Instance.FindQuestTableData(ExcelDataInfoManager.Instance._grade, ExcelDataInfoManager.Instance._random);
             if (i == randomTableResourceInfo.Answer || Button_Quit.activeSelf)
             {
 
@@ -891,7 +891,7 @@ namespace Zensator.DinoDungeonExplorer
         public void OnClick_Phase3_Dae()
         {
             int i = int.Parse(NumberText.text);
-            DdDataInfo_Quest randomTableResourceInfo = ExcelDataInfoManager.Instance.FindQusetTableData(ExcelDataInfoManager.Instance._grade, ExcelDataInfoManager.Instance._random);
+            DdDataInfo_Quest randomTableResourceInfo = ExcelDataInfoManager.Instance.FindQuestTableData(ExcelDataInfoManager.Instance._grade, ExcelDataInfoManager.Instance._random);
             if (i == randomTableResourceInfo.Answer || Button_Quit.activeSelf)
             {
 
@@ -934,7 +934,7 @@ namespace Zensator.DinoDungeonExplorer
         public void OnClick_Phase4_Map()
         {
             int i = int.Parse(NumberText.text);
-            DdDataInfo_Quest randomTableResourceInfo = ExcelDataInfoManager.Instance.FindQusetTableData(ExcelDataInfoManager.Instance._grade, ExcelDataInfoManager.Instance._random);
+            DdDataInfo_Quest randomTableResourceInfo = ExcelDataInfoManager.Instance.FindQuestTableData(ExcelDataInfoManager.Instance._grade, ExcelDataInfoManager.Instance._random);
             if (i == randomTableResourceInfo.Answer || Button_Quit.activeSelf)
             {
 
@@ -976,7 +976,7 @@ namespace Zensator.DinoDungeonExplorer
         public void OnClick_Phase5()
         {
             int i = int.Parse(NumberText.text);
-            DdDataInfo_Quest randomTableResourceInfo = ExcelDataInfoManager.Instance.FindQusetTableData(ExcelDataInfoManager.Instance._grade, ExcelDataInfoManager.Instance._random);
+            DdDataInfo_Quest randomTableResourceInfo = ExcelDataInfoManager.Instance.FindQuestTableData(ExcelDataInfoManager.Instance._grade, ExcelDataInfoManager.Instance._random);
             if (i == randomTableResourceInfo.Answer || Button_Quit.activeSelf)
             {
 
@@ -1019,7 +1019,7 @@ namespace Zensator.DinoDungeonExplorer
         public void OnClick_Phase6()
         {
             int i = int.Parse(NumberText.text);
-            DdDataInfo_Quest randomTableResourceInfo = ExcelDataInfoManager.Instance.FindQusetTableData(ExcelDataInfoManager.Instance._grade, ExcelDataInfoManager.Instance._random);
+            DdDataInfo_Quest randomTableResourceInfo = ExcelDataInfoManager.Instance.FindQuestTableData(ExcelDataInfoManager.Instance._grade, ExcelDataInfoManager.Instance._random);
             if (i == randomTableResourceInfo.Answer || Button_Quit.activeSelf)
             {
 
@@ -1058,7 +1058,7 @@ namespace Zensator.DinoDungeonExplorer
         public void OnClick_Phase6_fin()
         {
             int i = int.Parse(NumberText.text);
-            DdDataInfo_Quest randomTableResourceInfo = ExcelDataInfoManager.Instance.FindQusetTableData(ExcelDataInfoManager.Instance._grade, ExcelDataInfoManager.Instance._random);
+            DdDataInfo_Quest randomTableResourceInfo = ExcelDataInfoManager.Instance.FindQuestTableData(ExcelDataInfoManager.Instance._grade, ExcelDataInfoManager.Instance._random);
             if (i == randomTableResourceInfo.Answer || Button_Quit.activeSelf)
             {
 

@@ -21,12 +21,12 @@ namespace Zensator.DinoDungeonExplorer
 		public GameObject CombinationUI2;
 		public GameObject StageRoot;
 		private string _itemID;
-		public void OpenPopup(string itemID, string itemExplantion )
+		public void OpenPopup(string itemID, string itemExplanation )
 		{
 			gameObject.SetActive(true);
 			_itemID = itemID;
 
-			ItemName.text = string.Format ("{0} 획득!!",itemExplantion);
+			ItemName.text = string.Format ("{0} 획득!!",itemExplanation);
 			// Keeps only the digits of the item ID, so "Item04" gives "04".
 			var value = Regex.Replace(_itemID, @"\D", "");
 			int.Parse (value);

@@ -64,7 +64,7 @@ namespace Zensator.DinoDungeonExplorer
         public Dictionary<int, DdDataInfo>[] _allDatas = new Dictionary<int, DdDataInfo>[1];
 
         /// <summary>
-        /// Indexes by the enum value while FindQusetTableData reads slot 0 directly, so Quest must
+        /// Indexes by the enum value while FindQuestTableData reads slot 0 directly, so Quest must
         /// map to 0 for both to see the same data. Dictionary.Add throws on a duplicate Key.
         /// </summary>
         public static void AddDataInfo(eDataInfoType di, DdDataInfo data)
@@ -92,7 +92,7 @@ namespace Zensator.DinoDungeonExplorer
         /// matching InnerKey and Grade, or null if there is none. Every entry in slot 0 must be a
         /// DdDataInfo_Quest, or the cast throws.
         /// </summary>
-        public DdDataInfo_Quest FindQusetTableData(int grade, int key)
+        public DdDataInfo_Quest FindQuestTableData(int grade, int key)
 
         {
 
@@ -119,7 +119,7 @@ namespace Zensator.DinoDungeonExplorer
         /// <summary>
         /// Same scan, with Semester added to the match.
         /// </summary>
-        public DdDataInfo_Quest FindQusetTableData(int grade, int key,int semester)
+        public DdDataInfo_Quest FindQuestTableData(int grade, int key,int semester)
 
         {
 

@@ -589,7 +589,6 @@ namespace Zensator.DinoDungeonExplorer
         {
             Debug.Log("[OnTouch]" + name);
             JSoundManager.Instance.PlayEffectSync("Drop", 1f, 0);
-            DdInventorySlot item = DdInventorySlot.Selected;
 
             DdDungeonPageObject[] pageObjects;
             if (DdScene_MainGame.instance._state == eCombinationState2.Stage5_Snow)
@@ -948,7 +947,6 @@ namespace Zensator.DinoDungeonExplorer
         public void GoPage2()
         {
             var pageObjects = Setting.DungeonPage.GetComponent<DdDungeonPage>()._pageObjects;
-            var item = DdInventorySlot.Selected;
             DdScene_MainGame.instance.Setting.TI.SetActive(false);
 
             if (Setting.RewardItemID == "Item13")
@@ -985,7 +983,6 @@ namespace Zensator.DinoDungeonExplorer
         public void GoPage3()
         {
             var pageObjects = Setting.DungeonPage.GetComponent<DdDungeonPage>()._pageObjects;
-            var item = DdInventorySlot.Selected;
             DdScene_MainGame.instance.Setting.TI.SetActive(false);
 
             if (Setting.RewardItemID == "Item26" || Setting.RewardItemID == "Item27")
@@ -1114,8 +1111,7 @@ namespace Zensator.DinoDungeonExplorer
                 tmpTransform.gameObject.SetActive(false);
                 tmpTransform.gameObject.SetActive(true);
 
-                Animator tmpAnim = tmpTransform.GetComponent<Animator>();
-                tmpAnim.Play("NPC_Active");
+                tmpTransform.GetComponent<Animator>().Play("NPC_Active");
                 DdScene_MainGame.instance.Setting.TI_text.text = "제작북이 있어야 포션을 만들 수 있어!";
                 DdScene_MainGame.instance.Setting.TI.SetActive(true);
                 DdScene_MainGame.instance.Setting.TI.GetComponent<Animator>().Play("TI_Active");

@@ -120,10 +120,9 @@ namespace Zensator.DinoDungeonExplorer {
 
                 // Stage 1 types the text authored on _Text, kept at Awake because the other
                 // stages type over it. It is cleared, then typed back over 3 seconds.
-                string examplString = _authoredText;
                 _Text.text = "";
 
-                _Text.DOText( examplString, 3.0f );
+                _Text.DOText( _authoredText, 3.0f );
                 Textbox.GetComponent<Animator>().Play( "Textbox_Active" );
                 NPC1.SetActive( true );
             }
@@ -140,10 +139,9 @@ namespace Zensator.DinoDungeonExplorer {
 
                 // Stages 3 to 6 type a fixed request line over 3 seconds instead of the authored
                 // text.
-                string examplString = "몬스터의 공격을 막아내는 방패가 필요해!";
                 _Text.text = "";
 
-                _Text.DOText( examplString, 3.0f );
+                _Text.DOText( "몬스터의 공격을 막아내는 방패가 필요해!", 3.0f );
                 Textbox.GetComponent<Animator>().Play( "Textbox_Active" );
             }
 
@@ -152,10 +150,9 @@ namespace Zensator.DinoDungeonExplorer {
                 DdScene_MainGame.instance._state = eCombinationState2.Stage4;
                 Textbox.SetActive( true );
 
-                string examplString = "던전까지 가는 지도가 필요해!";
                 _Text.text = "";
 
-                _Text.DOText( examplString, 3.0f );
+                _Text.DOText( "던전까지 가는 지도가 필요해!", 3.0f );
                 Textbox.GetComponent<Animator>().Play( "Textbox_Active" );
             }
 
@@ -164,10 +161,9 @@ namespace Zensator.DinoDungeonExplorer {
                 DdScene_MainGame.instance._state = eCombinationState2.Stage5;
                 Textbox.SetActive( true );
 
-                string examplString = "방한 용품이 필요해!";
                 _Text.text = "";
 
-                _Text.DOText( examplString, 3.0f );
+                _Text.DOText( "방한 용품이 필요해!", 3.0f );
                 Textbox.GetComponent<Animator>().Play( "Textbox_Active" );
             }
 
@@ -176,10 +172,9 @@ namespace Zensator.DinoDungeonExplorer {
                 DdScene_MainGame.instance._state = eCombinationState2.Stage6;
                 Textbox.SetActive( true );
 
-                string examplString = "몬스터를 처치하자!!";
                 _Text.text = "";
 
-                _Text.DOText( examplString, 3.0f );
+                _Text.DOText( "몬스터를 처치하자!!", 3.0f );
                 Textbox.GetComponent<Animator>().Play( "Textbox_Active" );
             }
         }

@@ -60,9 +60,6 @@ namespace Zensator.DinoDungeonExplorer
             _netdata = quizData;
 
 
-            var quizInfoModel = DdRoot.Instance.ResourceSetting.QuizPrefabs;
-
-
             // This label only shows the quiz id. The question and expected answer come from the
             // quest table, not from this data.
             TestText.text = string.Format("퀴즈:{0}", _netdata.QuizID);
@@ -74,8 +71,7 @@ namespace Zensator.DinoDungeonExplorer
         {
             // This path always reports success to the callback, then asks the main game to close
             // the current quiz.
-            bool res = true;            
-            _onEventResult?.Invoke(res);
+            _onEventResult?.Invoke(true);
             DdRoot.Instance.MainGame.CloseCurrentQuiz();
         }
 

@@ -27,7 +27,6 @@ namespace Zensator.DinoDungeonExplorer {
 		void Update()
 		{
 			setTime += Time.deltaTime;
-			string hh = ((int)setTime / 3600).ToString();
 
 			string mm = ((int)setTime / 60 % 60).ToString();
 			string ss = ((int)setTime % 60).ToString();

@@ -46,13 +46,11 @@ namespace Zensator.DinoDungeonExplorer
             switch (stage)
             {
                 case 1:case 3:
-                    int randomCount = UnityEngine.Random.Range(0, 35);
-                    _random = randomCount;
+                    _random = UnityEngine.Random.Range(0, 35);
                     break;
                 case 2:case 4: case 5:
                 case 6:
-                    int randomCount2 = UnityEngine.Random.Range(0, 68);
-                    _random = randomCount2;
+                    _random = UnityEngine.Random.Range(0, 68);
                     break;
             }
         }

@@ -30,7 +30,8 @@ namespace UnityEngine
         /// <summary>
         /// Clones the whole hierarchy of a GameObject (or of a component's object) under parent.
         /// </summary>
-        public static Object Instantiate(Object original, Transform parent) => PlayerLoop.Instantiate(original, parent);
+        public static T Instantiate<T>(T original, Transform parent) where T : Object
+            => (T)PlayerLoop.Instantiate(original, parent);
 
         /// <summary>
         /// Takes effect at the end of the current frame.

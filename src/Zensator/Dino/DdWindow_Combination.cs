@@ -66,7 +66,7 @@ namespace Zensator.Dino
             foreach (GameObject item in ItemSlot)
             {
                 // Only the alpha is changed, so any tint set in the editor is kept.
-                Color itemColor = item.transform.Find("Background").GetComponent<Image>().color; ;
+                Color itemColor = item.transform.Find("Background").GetComponent<Image>().color;
                 itemColor.a = 0;
                 item.transform.Find("Background").GetComponent<Image>().sprite = null;
                 item.transform.Find("Background").GetComponent<Image>().color = itemColor;
@@ -85,7 +85,7 @@ namespace Zensator.Dino
             {
                 if (Inventory[i].GetComponent<DdInventorySlot>().ItemIcon.sprite != null)
                 {
-                    Color getitemColor = ItemSlot[i].transform.Find("Background").GetComponent<Image>().color; ;
+                    Color getitemColor = ItemSlot[i].transform.Find("Background").GetComponent<Image>().color;
                     getitemColor.a = 1;
                     ItemSlot[i].transform.Find("Background").GetComponent<Image>().sprite = Inventory[i].GetComponent<DdInventorySlot>().ItemIcon.sprite;
                     ItemSlot[i].transform.Find("Background").GetComponent<Image>().color = getitemColor;

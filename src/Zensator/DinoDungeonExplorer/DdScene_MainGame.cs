@@ -70,7 +70,7 @@ namespace Zensator.DinoDungeonExplorer {
 			DestroyCurrentDungeonStage();
 
 			var res = Root.FindDungeonStagePrefab( stage );
-			var go = (GameObject)Instantiate( res.gameObject, Setting.StageRoot );
+			var go = Instantiate( res.gameObject, Setting.StageRoot );
 			go.SetActive( true );
 
 			_currentStage = go.GetComponent<DdDungeonStage>();
@@ -118,7 +118,7 @@ namespace Zensator.DinoDungeonExplorer {
 			}
 
 			var res = Root.FindQuizPrefab( info.QuizType );
-			var go = (GameObject)Instantiate( res.gameObject, Setting.StageRoot );
+			var go = Instantiate( res.gameObject, Setting.StageRoot );
 			go.SetActive( true );
 
 			_currentQuiz = go.GetComponent<DdWindow_Quiz>();
@@ -139,7 +139,7 @@ namespace Zensator.DinoDungeonExplorer {
 
 			var res = Root.FindMiniGamePrefab( minigameID );
 			// The clone goes under the parent of the prefab, not under Setting.StageRoot.
-			var go = (GameObject)Instantiate( res.gameObject, res.transform.parent );
+			var go = Instantiate( res.gameObject, res.transform.parent );
 			go.SetActive( true );
 
 			_currentMiniGame = go.GetComponent<DdMiniGame>();

@@ -168,9 +168,6 @@ namespace Zensator.DinoDungeonExplorer
             = "이야기 [토끼의 재판] 중 토끼의 대사입니다.#실감나게 표현하려면 어떻게 해야합니까?";
         public string Grade3_Q60
             = "이야기 [토끼의 재판] 중 일부입니다.#나그네의 대사를 실감나게 표현하려면 어떻게 해야합니까?";
-        #endregion
-
-        #region Answers
         /// <summary>
         /// Writer credits pair with questions by number. Only 01–07 and 09–11 hold text, and every
         /// other W entry is an empty string.
@@ -321,6 +318,9 @@ namespace Zensator.DinoDungeonExplorer
         public string Grade3_B59 = "";
         public string Grade3_B60 = "";
 
+        #endregion
+
+        #region Answers
         /// <summary>
         /// Each item has four option slots, _1 to _4, the same shape as View1–View4 in
         /// DdDataInfo_Quest. All 240 slots (60 items × 4) from A01_1 to A60_4 are empty here.

@@ -38,8 +38,7 @@ namespace Zensator.Dino
         public GameObject StageRoot;
 
         /// <summary>
-        /// Used by the Stage1_Hammer success step to close the reward window. Inside
-        /// OnClick_CombinationCheck a local bool with the same name hides this field.
+        /// Used by the Stage1_Hammer success step to close the reward window.
         /// </summary>
         public DdWindow_RewardItem check;
 
@@ -187,9 +186,8 @@ namespace Zensator.Dino
             }
             else if(CheckCount == 2)
             {
-                // Local flag shadowing the DdWindow_RewardItem field; true once the recipe pair is
-                // found.
-                bool check = false;
+                // True once the recipe pair is found.
+                bool matched = false;
 
                 // Every recipe branch uses the same scan. The outer loop looks among ticked slots
                 // for the first ingredient label, the inner loop for the second. Exactly two slots
@@ -215,7 +213,7 @@ namespace Zensator.Dino
                                                 Success_text.text = "망치 획득!";
                                             }
                                             Success.SetActive(true);
-                                            check = true;
+                                            matched = true;
                                             // Hiding this window also hides its children. The
                                             // Success panel has to sit outside this window's
                                             // hierarchy to stay visible.
@@ -225,7 +223,7 @@ namespace Zensator.Dino
                                     }
                                 }
                                 // Stops the outer scan once the inner loop has matched.
-                                if(check)
+                                if(matched)
                                 {
                                     break;
                                 }
@@ -234,7 +232,7 @@ namespace Zensator.Dino
                     }
                     // On failure the window stays open with the toggles still ticked, so the
                     // player can change the selection.
-                    if(!check)
+                    if(!matched)
                     {
                         Debug.Log("조합실패");
                         Fail.SetActive(true);
@@ -261,20 +259,20 @@ namespace Zensator.Dino
                                                 Success_text.text = "사다리 획득!";
                                             }
                                             Success.SetActive(true);
-                                            check = true;
+                                            matched = true;
                                             gameObject.SetActive(false);
                                             break;
                                         }
                                     }
                                 }
-                                if(check)
+                                if(matched)
                                 {
                                     break;
                                 }
                             }
                         }
                     }
-                    if(!check)
+                    if(!matched)
                     {
                         Debug.Log("조합실패");
                         Fail.SetActive(true);
@@ -301,20 +299,20 @@ namespace Zensator.Dino
                                                 Success_text.text = "지렛대 획득!";
                                             }
                                             Success.SetActive(true);
-                                            check = true;
+                                            matched = true;
                                             gameObject.SetActive(false);
                                             break;
                                         }
                                     }
                                 }
-                                if (check)
+                                if (matched)
                                 {
                                     break;
                                 }
                             }
                         }
                     }
-                    if (!check)
+                    if (!matched)
                     {
                         Debug.Log("조합실패");
                         Fail.SetActive(true);
@@ -341,20 +339,20 @@ namespace Zensator.Dino
                                                 Success_text.text = "화살 획득!";
                                             }
                                             Success.SetActive(true);
-                                            check = true;
+                                            matched = true;
                                             gameObject.SetActive(false);
                                             break;
                                         }
                                     }
                                 }
-                                if (check)
+                                if (matched)
                                 {
                                     break;
                                 }
                             }
                         }
                     }
-                    if (!check)
+                    if (!matched)
                     {
                         Debug.Log("조합실패");
                         Fail.SetActive(true);
@@ -381,20 +379,20 @@ namespace Zensator.Dino
                                                 Success_text.text = "지도 획득!";
                                             }
                                             Success.SetActive(true);
-                                            check = true;
+                                            matched = true;
                                             gameObject.SetActive(false);
                                             break;
                                         }
                                     }
                                 }
-                                if (check)
+                                if (matched)
                                 {
                                     break;
                                 }
                             }
                         }
                     }
-                    if (!check)
+                    if (!matched)
                     {
                         Debug.Log("조합실패");
                         Fail.SetActive(true);
@@ -421,20 +419,20 @@ namespace Zensator.Dino
                                                 Success_text.text = "방한용품 획득!";
                                             }
                                             Success.SetActive(true);
-                                            check = true;
+                                            matched = true;
                                             gameObject.SetActive(false);
                                             break;
                                         }
                                     }
                                 }
-                                if (check)
+                                if (matched)
                                 {
                                     break;
                                 }
                             }
                         }
                     }
-                    if (!check)
+                    if (!matched)
                     {
                         Debug.Log("조합실패");
                         Fail.SetActive(true);
@@ -461,20 +459,20 @@ namespace Zensator.Dino
                                                 Success_text.text = "성검(강화) 획득!";
                                             }
                                             Success.SetActive(true);
-                                            check = true;
+                                            matched = true;
                                             gameObject.SetActive(false);
                                             break;
                                         }
                                     }
                                 }
-                                if (check)
+                                if (matched)
                                 {
                                     break;
                                 }
                             }
                         }
                     }
-                    if (!check)
+                    if (!matched)
                     {
                         Debug.Log("조합실패");
                         Fail.SetActive(true);

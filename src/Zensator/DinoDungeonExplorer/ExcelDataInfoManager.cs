@@ -62,8 +62,7 @@ namespace Zensator.DinoDungeonExplorer
         public Dictionary<int, DdDataInfo>[] _allDatas = new Dictionary<int, DdDataInfo>[1];
 
         /// <summary>
-        /// Indexes by the enum value while FindQuestTableData reads slot 0 directly, so Quest must
-        /// map to 0 for both to see the same data. Dictionary.Add throws on a duplicate Key.
+        /// Indexes by the enum value. Dictionary.Add throws on a duplicate Key.
         /// </summary>
         public static void AddDataInfo(eDataInfoType di, DdDataInfo data)
         {
@@ -96,7 +95,7 @@ namespace Zensator.DinoDungeonExplorer
 
             DdDataInfo_Quest tempData = null;
             
-            foreach (var item in this._allDatas[0])
+            foreach (var item in this._allDatas[(int)eDataInfoType.Quest])
 
             {
 
@@ -123,7 +122,7 @@ namespace Zensator.DinoDungeonExplorer
 
             DdDataInfo_Quest tempData = null;
 
-            foreach (var item in this._allDatas[0])
+            foreach (var item in this._allDatas[(int)eDataInfoType.Quest])
 
             {
 
@@ -184,7 +183,7 @@ namespace Zensator.DinoDungeonExplorer
 
             for (int i = 0; i < questList.Count; i++)
             {
-                _allDatas[0].TryAdd(i, questList[i]);
+                _allDatas[(int)eDataInfoType.Quest].TryAdd(i, questList[i]);
 
             }
         }
